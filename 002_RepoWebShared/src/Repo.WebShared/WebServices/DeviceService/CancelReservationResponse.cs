@@ -1,0 +1,12 @@
+using Scooter.Repo.WebShared.WebServices.Common;
+using System.Runtime.Serialization;
+
+namespace Scooter.Repo.WebShared.WebServices.DeviceService
+{
+    [DataContract]
+    public class CancelReservationResponse
+    {
+        [DataMember]
+        public ErrorInfo ErrorInfo { get; set; }
+    }
+}

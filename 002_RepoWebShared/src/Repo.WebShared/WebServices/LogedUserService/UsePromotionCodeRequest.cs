@@ -1,0 +1,15 @@
+using Scooter.Repo.WebShared.WebServices.Common;
+using System.Runtime.Serialization;
+
+namespace Scooter.Repo.WebShared.WebServices.LogedUserService
+{
+    [DataContract]
+    public class UsePromotionCodeRequest
+    {
+        [DataMember]
+        public LogedUser LogedUser { get; set; }
+
+        [DataMember]
+        public string Code { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using Scooter.Repo.WebShared.WebServices.Common;
+using System.Runtime.Serialization;
+
+namespace Scooter.Repo.WebShared.WebServices.UserService
+{
+    [DataContract]
+    public class LoginByPhoneNumberRequest
+    {
+        [DataMember]
+        public string SecretHash { get; set; }
+
+        [DataMember]
+        public string UserPhoneNumber { get; set; }
+
+        [DataMember]
+        public string UserPassHash { get; set; }
+
+        [DataMember]
+        public DeviceStruct DeviceStruct { get; set; }
+    }
+}

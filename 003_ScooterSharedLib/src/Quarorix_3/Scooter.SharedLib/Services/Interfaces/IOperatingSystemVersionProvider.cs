@@ -1,0 +1,7 @@
+namespace Scooter.SharedLib.Services.Interfaces
+{
+    public interface IOperatingSystemVersionProvider
+    {
+        string GetOperatingSystemVersionString();
+    }
+}

@@ -1,0 +1,7 @@
+namespace LorraLia.Carsharing.Mobile.Portable.Interfaces
+{
+    public interface IDialer
+    {
+        bool Dial(string number);
+    }
+}
