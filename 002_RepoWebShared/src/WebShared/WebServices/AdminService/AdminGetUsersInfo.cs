@@ -20,7 +20,7 @@ namespace Scooter.Repo.WebShared.WebServices.AdminService
     }
 
     [DataContract]
-    public class AdminGetUsersInfoResponse
+    public class AdminGetUserInfoResponse
     {
         [DataMember]
         public ErrorInfo ErrorInfo { get; set; }

@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace Scooter.Repo.WebShared.WebServices.PublicService
+{
+    [DataContract]
+    public class AdvertismentResponse
+    {
+        /// <summary>
+        /// Obraz reklamy w base64
+        /// </summary>
+        [DataMember]
+        public string Image { get; set; }
+    }
+}
