@@ -1,7 +1,9 @@
 // Stand-in for Mapsui (not served here): a point of the map's geometry, X and Y in the map's coordinates.
+using System;
+
 namespace Mapsui.Geometries
 {
-    public class Point
+    public class Point : IGeometry
     {
         public Point() { }
 
@@ -13,5 +15,9 @@ namespace Mapsui.Geometries
 
         public double X { get; set; }
         public double Y { get; set; }
+
+        public BoundingBox BoundingBox => new BoundingBox(X, Y, X, Y);
+
+        public double Distance(Point point) => Math.Sqrt((X - point.X) * (X - point.X) + (Y - point.Y) * (Y - point.Y));
     }
 }

@@ -4,7 +4,7 @@ using Scooter.Repo.WebShared.WebServices.DeviceService.GetNearDevice;
 using Scooter.Repo.WebShared.WebServices.DeviceService.ReservationDevice;
 using Scooter.SharedLib.Model.Popups;
 using Scooter.SharedLib.Resources;
-using Scooter.SharedLib.Root.MainRoot;
+using Scooter.SharedLib.Root;
 using Scooter.SharedLib.Views.Popups;
 using System;
 using System.Collections.Generic;

@@ -4,12 +4,10 @@ using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;
 using Scooter.Repo.WebShared.WebServices.Common;
 using Scooter.Repo.WebShared.WebServices.UserService;
-using Scooter.SharedLib.Dto;
 using Scooter.SharedLib.Model.Popups;
 using Scooter.SharedLib.Models;
 using Scooter.SharedLib.Models.ListViewItems;
 using Scooter.SharedLib.Models.Tabs;
-using Scooter.SharedLib.Models.Validators;
 using Scooter.SharedLib.Resources;
 using Scooter.SharedLib.Root;
 using Scooter.SharedLib.Services.Interfaces;
@@ -296,7 +294,7 @@ namespace Scooter.SharedLib.ViewModels.Pages
             {
                 switch (failure.PropertyName)
                 {
-                    case "Email":
+                    case "EmailOrPhone":
                         if (!EmailIsError)
                         {
                             EmailErrorText = failure.ErrorMessage;

@@ -1,11 +1,7 @@
 using Mapsui.Geometries;
-using Scooter.Repo.WebShared.Utils;
 using Scooter.Repo.WebShared.WebServices.Common;
-using Scooter.Repo.WebShared.WebServices.PricingService;
 using Scooter.Repo.WebShared.WebServices.UserService;
-using Scooter.SharedLib.Helpers;
 using Scooter.SharedLib.Models;
-using Scooter.SharedLib.Models.Map;
 using Scooter.SharedLib.Models.Tabs;
 using Scooter.SharedLib.Resources;
 using Scooter.SharedLib.Root;

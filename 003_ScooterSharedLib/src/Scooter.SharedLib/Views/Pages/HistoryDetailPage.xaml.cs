@@ -20,10 +20,10 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Color = Mapsui.Styles.Color;
 using Brush = Mapsui.Styles.Brush;
-using Map = Mapsui.Map;
 
 namespace Scooter.SharedLib.Views.Pages
 {
+    using Map = Mapsui.Map;
     [DesignTimeVisible(false)]
     public partial class HistoryDetailPage : ContentPage
     {

@@ -2,7 +2,6 @@ using Scooter.SharedLib.ViewModels.Popups;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Scooter.Repo.WebShared;
-using Scooter.SharedLib.Views.Alerts;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,6 +1,6 @@
 using Scooter.Repo.WebShared.WebServices.LogedUserService;
 using Scooter.SharedLib.Models.Tabs;
-using Scooter.SharedLib.Root.MainRoot;
+using Scooter.SharedLib.Root;
 using Scooter.SharedLib.Resources;
 using System.Windows.Input;
 using Xamarin.Forms;

@@ -1,5 +1,5 @@
 using Scooter.SharedLib.Models.ListViewItems;
-using Scooter.SharedLib.Root.MainRoot;
+using Scooter.SharedLib.Root;
 using System.Collections.ObjectModel;
 using Xamarin.Essentials;
 

@@ -7,7 +7,7 @@ using Scooter.SharedLib.Models;
 using Scooter.SharedLib.Models.ListViewItems;
 using Scooter.SharedLib.Models.Tabs;
 using Scooter.SharedLib.Resources;
-using Scooter.SharedLib.Root.MainRoot;
+using Scooter.SharedLib.Root;
 using Scooter.SharedLib.Services.Interfaces;
 using Scooter.SharedLib.Utils;
 using Scooter.SharedLib.Validators;

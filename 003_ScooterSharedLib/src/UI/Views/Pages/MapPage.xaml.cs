@@ -14,15 +14,13 @@ using Xamarin.Essentials;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms;
 using System.IO;
-using Scooter.SharedLib.Log;
 using Scooter.SharedLib.Map;
 using Scooter.SharedLib.Services.Interfaces;
 using Scooter.SharedLib.ViewModels.Pages;
 using Scooter.Repo.WebShared.WebServices.Common;
-using Scooter.Repo.WebShared.WebServices.Dtos;
 using ZXing.Net.Mobile.Forms;
 using Position = Mapsui.UI.Forms.Position;
-using static Scooter.Repo.WebShared.WebServices.DeviceService;
+using Scooter.Repo.WebShared.WebServices.DeviceService;
 
 namespace Scooter.SharedLib.Views.Pages
 {

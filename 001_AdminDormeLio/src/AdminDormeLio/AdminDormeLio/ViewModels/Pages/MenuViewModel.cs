@@ -90,7 +90,7 @@ namespace AdminDormeLio.ViewModels.Pages
             }
             if (IsLogin)
             {
-                menuItems.Add(new HomeMenuItem { Id = MenuPageType.Details, Title = "Szczegóły pojazdu"});
+                menuItems.Add(new HomeMenuItem { Id = MenuPageType.AdminVehicleDetails, Title = "Szczegóły pojazdu"});
             }
         }
 

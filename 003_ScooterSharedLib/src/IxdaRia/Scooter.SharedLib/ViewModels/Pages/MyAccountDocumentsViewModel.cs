@@ -12,7 +12,6 @@ using Scooter.SharedLib.Models.Pages;
 using Scooter.SharedLib.Root;
 using Scooter.SharedLib.Services.Interfaces;
 using Scooter.SharedLib.Views.Popups;
-using Scooter.SharedLib.Validations.Pages;
 using System;
 using System.Windows.Input;
 using Xamarin.Forms;

@@ -1,4 +1,3 @@
-using Common;
 using FluentValidation;
 using Mapsui;
 using Mapsui.Geometries;
@@ -13,10 +12,8 @@ using Scooter.Repo.WebShared.WebServices;
 using Scooter.Repo.WebShared.WebServices.Common;
 using Scooter.Repo.WebShared.WebServices.DeviceService.ReservationDevice;
 using Scooter.Repo.WebShared.WebServices.PublicService.GetAreas;
-using Scooter.Repo.WebShared.WebServices.PublicService.GetDevicesForMap;
 using Scooter.SharedLib.Controls;
 using Scooter.SharedLib.Controls.Header;
-using Scooter.SharedLib.Helpers;
 using Scooter.SharedLib.Map;
 using Scooter.SharedLib.Model.Popups;
 using Scooter.SharedLib.Resources;

@@ -2,19 +2,15 @@ using Scooter.Repo.WebShared;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
-using static Scooter.SharedLib.Views.Pages.MainPage;
 
 namespace Scooter.SharedLib.Views.Pages
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PackagePage : ContentPage
     {
-		public PackagePage ()
-		{
-			InitializeComponent ();
-		}
+        private Frame ActualPackageFrame;
+        private ListView ItemsListView;
 
         private void InitializeComponent()
         {
@@ -184,12 +180,7 @@ namespace Scooter.SharedLib.Views.Pages
             ItemsListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, "Items");
             ItemsListView.ItemSelected += OnItemSelected;
 
-            DataTemplate itemTemplate = new DataTemplate();
-            PackageItemTemplate templateLoader = new PackageItemTemplate();
-            templateLoader.parentValues = new object[] { itemTemplate, ItemsListView, pageLayout, this };
-            templateLoader.root = this;
-            ((IDataTemplate)itemTemplate).LoadTemplate = templateLoader.LoadDataTemplate;
-            ItemsListView.ItemTemplate = itemTemplate;
+            ItemsListView.ItemTemplate = new DataTemplate(CreatePackageCell);
             pageLayout.Children.Add(ItemsListView);
 
             Content = pageLayout;
@@ -293,33 +284,6 @@ namespace Scooter.SharedLib.Views.Pages
                     Margin = new Thickness(5, 5, 5, 5)
                 };
             }
-        }
-
-        void OnItemSelected(object sender, SelectedItemChangedEventArgs args)
-        {
-            var item = args.SelectedItem as AppSubscriptionWebModel;
-            if (item == null)
-                return;
-        }
-
-        private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
-        {
-            Frame frm = (((TapGestureRecognizer)sender).Parent as StackLayout)?.Parent as Frame;
-            AppSubscriptionWebModel dc = this.BindingContext as AppSubscriptionWebModel;
-            Dictionary<string,object> nav = new Dictionary<string, object>();
-            nav.Add("newSubscription", true);
-            Helper.NavigateTo(nameof(ChooseSubscriptionPage), nav );
-        }
-
-        private void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
-        {
-            Frame frm = (((TapGestureRecognizer)sender).Parent as StackLayout)?.Parent as Frame;
-            AppSubscriptionWebModel dc = this.BindingContext as AppSubscriptionWebModel;
-            if (dc == null)
-                return;
-            dc.IsExpand = false;
-            if (frm != null && string.IsNullOrEmpty(ViewModel.CurrentSubscription.Subscription.Id))
-                frm.BackgroundColor = Color.White;
         }
     }
 }

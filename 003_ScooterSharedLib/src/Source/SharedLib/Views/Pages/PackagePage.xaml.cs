@@ -1,25 +1,14 @@
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using Scooter.SharedLib.Commons;
 using Scooter.SharedLib.Controls;
 using Scooter.SharedLib.Models;
-using Scooter.SharedLib.Models.Entities;
 using Scooter.SharedLib.Services;
-using Scooter.SharedLib.Services.Internals;
-using Scooter.SharedLib.Services.Utils;
 using Xamarin.Forms;
 
 namespace Scooter.SharedLib.Views.Pages
 {
 	public partial class PackagePage : ContentPage
 	{
-		public PackagePage ()
-		{
-			InitializeComponent ();
-
-			PartnerService = Resolver.Resolve<IScooterPartnerService> () as ScooterPartnerService;
-		}
-
 		private static ViewCell CreatePackageCell ()
 		{
 			var nameLabel = new Label

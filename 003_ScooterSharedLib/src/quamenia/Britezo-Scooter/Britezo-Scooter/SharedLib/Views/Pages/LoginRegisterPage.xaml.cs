@@ -1,5 +1,4 @@
 using Scooter.SharedLib.Views.Controls;
-using Scooter.SharedLib.Views.Dialogs;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,0 +1,8 @@
+namespace Scooter.SharedLib.Models
+{
+    public class UserIdentityToStore
+    {
+        public int UserId { get; set; }
+        public string UserToken { get; set; }
+    }
+}

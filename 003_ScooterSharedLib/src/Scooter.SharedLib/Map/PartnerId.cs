@@ -1,0 +1,8 @@
+namespace Scooter.SharedLib.Map
+{
+    public enum PartnerId
+    {
+        DormeLioPL = 1,
+        TelretiaPL = 2
+    }
+}

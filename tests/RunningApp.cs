@@ -1,0 +1,106 @@
+// Test helper: the app started as the start does it (AdminDormeLio.Linux), against a web service stand-in of its own and
+// with a data folder of its own, and driven the way the host drives it: typing, tapping, picking, reading popups.
+using AdminDormeLio;
+using AdminDormeLio.Views.Pages;
+using Rg.Plugins.Popup.Services;
+using Scooter.SharedLib.Model.Popups;
+using Scooter.SharedLib.Models.ListViewItems;
+using Scooter.SharedLib.ViewModels.Popups;
+using Scooter.SharedLib.Views.Popups;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Scooter.Tests
+{
+    public sealed class RunningApp : IDisposable
+    {
+        public WebServiceStandIn Service { get; } = new WebServiceStandIn();
+        public string DataFolder { get; } = Directory.CreateTempSubdirectory("app-data-").FullName;
+        public App App { get; private set; }
+
+        public RunningApp(string openAppByDeviceNumber = null)
+        {
+            Start(openAppByDeviceNumber);
+        }
+
+        // A start of the program on this phone: same service, same stored files.
+        public void Start(string openAppByDeviceNumber = null)
+        {
+            Environment.SetEnvironmentVariable("SCOOTER_WEBSERVICE_URL", Service.BaseUrl);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataFolder);
+            CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("pl-PL");
+            PopupNavigation.Instance.PopAllAsync().Wait();
+            App = AdminDormeLio.Linux.Program.Start(openAppByDeviceNumber);
+        }
+
+        public void Dispose()
+        {
+            PopupNavigation.Instance.PopAllAsync().Wait();
+            Service.Dispose();
+        }
+
+        public MainPage MainPage => App.GetMainPage();
+
+        public Page Shown => ((NavigationPage)MainPage.Detail).CurrentPage;
+
+        public List<string> MenuItems => All<Cell>(MainPage.Master).Select(c => ((HomeMenuItem)c.BindingContext).Title).ToList();
+
+        public Task Open(MenuPageType pageType) => MainPage.NavigateFromMenu(pageType);
+
+        public async Task<T> Shows<T>() where T : Page
+        {
+            await Until(() => Shown is T, $"the detail shows {typeof(T).Name}");
+            return (T)Shown;
+        }
+
+        public static IEnumerable<T> All<T>(Element root)
+        {
+            if (root is T match)
+                yield return match;
+            foreach (var child in root.LogicalChildren)
+                foreach (var element in All<T>(child))
+                    yield return element;
+        }
+
+        public static Entry Entry(Element root, string placeholder) => All<Entry>(root).Single(e => e.Placeholder == placeholder);
+
+        public static Button Button(Element root, string text) => All<Button>(root).Single(b => b.Text == text);
+
+        public static Label Label(Element root, string text) => All<Label>(root).Single(l => l.Text == text);
+
+        public static void Tap(View view)
+        {
+            foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>())
+                tap.SendTapped(view);
+        }
+
+        public static async Task Until(Func<bool> condition, string what)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(clock.ElapsedMilliseconds < 15000, "Timed out waiting until " + what);
+                await Task.Delay(20);
+            }
+        }
+
+        public static PopupViewModel TopAlert => PopupNavigation.Instance.PopupStack.OfType<AlertPopupPage>().LastOrDefault()?.BindingContext as PopupViewModel;
+
+        // Waits for the alert popup, closes it with its OK button, and gives its message.
+        public static async Task<string> Alert()
+        {
+            await Until(() => TopAlert != null, "an alert shows");
+            var alert = PopupNavigation.Instance.PopupStack.OfType<AlertPopupPage>().Last();
+            var message = ((PopupViewModel)alert.BindingContext).Message;
+            All<Button>(alert).Single(b => b.Command == ((PopupViewModel)alert.BindingContext).OkCommand).SendClicked();
+            return message;
+        }
+    }
+}
