@@ -2,18 +2,27 @@
 // with a data folder of its own, and driven the way the host drives it: typing, tapping, picking, reading popups.
 using AdminDormeLio;
 using AdminDormeLio.Views.Pages;
+using Plugin.Media;
+using Plugin.Permissions;
 using Rg.Plugins.Popup.Services;
+using Scooter.Repo.WebShared.WebServices.Common;
+using Scooter.Repo.WebShared.WebServices.UserService;
 using Scooter.SharedLib.Model.Popups;
 using Scooter.SharedLib.Models.ListViewItems;
+using Scooter.SharedLib.Root;
 using Scooter.SharedLib.ViewModels.Popups;
+using Scooter.SharedLib.Views.Pages;
 using Scooter.SharedLib.Views.Popups;
+using Scooter.SharedLib.Views.Tabs;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
 
@@ -27,6 +36,12 @@ namespace Scooter.Tests
 
         public RunningApp(string openAppByDeviceNumber = null)
         {
+            Page.Alerts.Clear();
+            Device.OpenedUris.Clear();
+            Launcher.Opened.Clear();
+            Geolocation.SetLocation(null);
+            CrossMedia.Current.CameraPhoto = CrossMedia.Current.GalleryPhoto = null;
+            CrossPermissions.Current.Status = Plugin.Permissions.Abstractions.PermissionStatus.Granted;
             Start(openAppByDeviceNumber);
         }
 
@@ -40,10 +55,39 @@ namespace Scooter.Tests
             App = AdminDormeLio.Linux.Program.Start(openAppByDeviceNumber);
         }
 
+        // The app's async work may still call the service after a test ends (as a phone's would): the service stays up
+        // until the test process ends, and the next test starts once this app has settled.
         public void Dispose()
         {
+            Thread.Sleep(300);
             PopupNavigation.Instance.PopAllAsync().Wait();
-            Service.Dispose();
+        }
+
+        // A user of the service, registered through the client and signed in through the user login screen (LoginView),
+        // as the company's user app does; the app then shows the map.
+        public async Task<LogedUser> SignInUser(string email = "ola@example.com", string phone = "600700800", string password = "Ola12345")
+        {
+            var consents = await MainRoot.MainRootInstance.ScooterClient.GetRegistrationCheckBoxes(new LogedUser());
+            var registered = await MainRoot.MainRootInstance.ScooterClient.RegisterUser(new RegisterUserRequest
+            {
+                UserEmail = email,
+                UserPhoneNumber = phone,
+                Password = password,
+                ConfirmPassword = password,
+                SecretHash = MainRoot.MainRootInstance.WebServiceHash,
+                RegulationList = consents.CheckBoxes.Select(c => c.Id).ToList()
+            });
+            Assert.False(registered.IsError, registered.ErrorMessage);
+
+            var page = new LoginRegisterPage();
+            await Shown.Navigation.PushAsync(page);
+            var login = All<LoginView>(page).Single();
+            Entry(login, "E-mail lub numer telefonu").Text = email;
+            Entry(login, "Hasło").Text = password;
+            Button(login, "Zaloguj").SendClicked();
+            await Shows<MapPage>();
+            await Until(() => MainRoot.MainRootInstance.MyAccount != null, "the account is read");
+            return MainRoot.MainRootInstance.CurrentUser;
         }
 
         public MainPage MainPage => App.GetMainPage();
