@@ -42,6 +42,7 @@ namespace Scooter.Tests
             Geolocation.SetLocation(null);
             CrossMedia.Current.CameraPhoto = CrossMedia.Current.GalleryPhoto = null;
             CrossPermissions.Current.Status = Plugin.Permissions.Abstractions.PermissionStatus.Granted;
+            CrossPermissions.Current.Answer = null;
             Start(openAppByDeviceNumber);
         }
 

@@ -7,6 +7,18 @@ using Mapsui.Styles;
 
 namespace Mapsui.Layers
 {
+    // The map's layers; as in Mapsui, safe to change from any thread (the app adds layers from its async work).
+    public class LayerCollection : IEnumerable<ILayer>
+    {
+        private readonly List<ILayer> _layers = new List<ILayer>();
+
+        public void Add(ILayer layer) { lock (_layers) _layers.Add(layer); }
+
+        public IEnumerator<ILayer> GetEnumerator() { lock (_layers) return _layers.ToList().GetEnumerator(); }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
     public interface ILayer
     {
         string Name { get; set; }

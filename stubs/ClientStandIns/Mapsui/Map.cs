@@ -17,7 +17,7 @@ namespace Mapsui
         internal static readonly double[] ZoomResolutions =
             Enumerable.Range(0, 20).Select(z => 2 * Math.PI * 6378137 / 256 / Math.Pow(2, z)).ToArray();
 
-        public List<ILayer> Layers { get; } = new List<ILayer>();
+        public LayerCollection Layers { get; } = new LayerCollection();
         public Action<Navigator> Home { get; set; }
         public IReadOnlyList<double> Resolutions => ZoomResolutions;
     }

@@ -1,5 +1,6 @@
 // Stand-in for Plugin.Permissions (not served here): the device's permission dialogs. Every permission reports,
-// and a request answers, the Status the host set: granted unless the host (a test) says otherwise.
+// and a request answers, the Status the host set: granted unless the host (a test) says otherwise; a request takes the
+// user's Answer to the dialog instead when the host set one.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -18,8 +19,14 @@ namespace Plugin.Permissions
 
         public Task<PermissionStatus> CheckPermissionStatusAsync(Permission permission) => Task.FromResult(Status);
 
-        public Task<Dictionary<Permission, PermissionStatus>> RequestPermissionsAsync(params Permission[] permissions) =>
-            Task.FromResult(permissions.Distinct().ToDictionary(p => p, p => Status));
+        // Host side: what the user answers in the next permission dialog; the answer becomes the Status.
+        public PermissionStatus? Answer { get; set; }
+
+        public Task<Dictionary<Permission, PermissionStatus>> RequestPermissionsAsync(params Permission[] permissions)
+        {
+            (Status, Answer) = (Answer ?? Status, null);
+            return Task.FromResult(permissions.Distinct().ToDictionary(p => p, p => Status));
+        }
     }
 }
 

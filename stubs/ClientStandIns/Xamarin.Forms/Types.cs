@@ -145,6 +145,7 @@ namespace Xamarin.Forms
         public static Keyboard Default { get; } = new Keyboard(nameof(Default));
         public static Keyboard Numeric { get; } = new Keyboard(nameof(Numeric));
         public static Keyboard Telephone { get; } = new Keyboard(nameof(Telephone));
+        public static Keyboard Email { get; } = new Keyboard(nameof(Email));
         public override string ToString() => _name;
     }
 

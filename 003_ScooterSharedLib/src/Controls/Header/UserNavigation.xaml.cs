@@ -52,7 +52,7 @@ namespace Scooter.SharedLib.Controls.Header
         {
             try
             {
-
+                await NavigationMenu.PushAsync(new Views.Pages.MapPage(CurrentDeviceUsingDto.Id));
             }
             catch (Exception)
             {

@@ -162,6 +162,7 @@ namespace Scooter.SharedLib.ViewModels.Tabs
             this.HouseNumber = response.HouseNumber;
             this.NIP = response.NIP;
             this.StreetName = response.StreetName;
+            this.FlatNumber = response.FlatNumber;
         }
 
     }

@@ -438,6 +438,7 @@ namespace Scooter.SharedLib.ViewModels.Pages
                     ));
                 MessagingCenter.Subscribe<PopupViewModel, bool>(this, "PopupResponse", async (sender, popupResponse) =>
                 {
+                    MessagingCenter.Unsubscribe<PopupViewModel, bool>(this, "PopupResponse");
                     if (popupResponse)
                     {
                         try

@@ -399,6 +399,8 @@ namespace Scooter.SharedLib.Views.Pages
                         Longitude = position.Longitude
                     });
                 }
+                else
+                    NewCurrentPosition(null);
             }
             catch (FeatureNotSupportedException fnsEx)
             {

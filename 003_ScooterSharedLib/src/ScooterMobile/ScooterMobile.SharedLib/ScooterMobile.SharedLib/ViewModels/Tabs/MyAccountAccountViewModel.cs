@@ -25,6 +25,7 @@ namespace Scooter.SharedLib.ViewModels.Tabs
                 {
                     Model.PhoneNumber = value;
                     OnPropertyChanged("PhoneNumber");
+                    OnPropertyChanged("PhoneLabelText");
                 }
             }
         }
