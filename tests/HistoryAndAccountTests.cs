@@ -31,15 +31,6 @@ namespace Scooter.Tests
     {
         private static MainRoot Root => MainRoot.MainRootInstance;
 
-        // A ride of the signed-in user on the vehicle, through the client: reserve, unlock and, unless told not to, lock.
-        private static async Task Ride(int deviceId, bool finish = true)
-        {
-            var user = Root.CurrentUser;
-            await Root.ScooterClient.ReservationDevice(new ReservationDeviceRequest { LogedUser = user, DeviceId = deviceId });
-            await Root.ScooterClient.UnlockDevice(new UnlockDeviceRequest { LogedUser = user, DeviceId = deviceId });
-            if (finish) await Root.ScooterClient.LockDevice(new LockDeviceRequest { LogedUser = user, DeviceId = deviceId });
-        }
-
         private static async Task<HistoryPage> ShowHistory(RunningApp app, int rides)
         {
             var page = new HistoryPage();

@@ -25,21 +25,14 @@ namespace Scooter.Tests
     {
         private static MainRoot Root => MainRoot.MainRootInstance;
 
-        // A finished ride of the user on vehicle 1001, made through the client (the ride screens are another job).
-        private static async Task Ride(LogedUser user)
-        {
-            await Root.ScooterClient.ReservationDevice(new ReservationDeviceRequest { LogedUser = user, DeviceId = 1 });
-            await Root.ScooterClient.UnlockDevice(new UnlockDeviceRequest { LogedUser = user, DeviceId = 1 });
-            Assert.Null((await Root.ScooterClient.LockDevice(new LockDeviceRequest { LogedUser = user, DeviceId = 1 })).ErrorInfo);
-        }
-
         private static Grid TabOf<T>(Page page) where T : View => All<Grid>(page).Single(g => g.Children.OfType<T>().Any());
 
         [Fact]
         public async Task InvoiceTabsSwitchTheViewShownAndBothViewsLoadOnAppearing()
         {
             using var app = new RunningApp();
-            await Ride(await app.SignInUser());
+            await app.SignInUser();
+            await Ride(1);
 
             await app.Open(MenuPageType.Invoices);
             var page = await app.Shows<InvoicePage>();
@@ -80,7 +73,7 @@ namespace Scooter.Tests
         {
             using var app = new RunningApp();
             var user = await app.SignInUser();
-            await Ride(user);
+            await Ride(1);
             await app.Open(MenuPageType.Invoices);
             var view = All<InvoiceHistoryView>(await app.Shows<InvoicePage>()).Single();
             await Until(() => All<ViewCell>(view).Any(), "the invoice list loads");

@@ -6,6 +6,9 @@ using Plugin.Media;
 using Plugin.Permissions;
 using Rg.Plugins.Popup.Services;
 using Scooter.Repo.WebShared.WebServices.Common;
+using Scooter.Repo.WebShared.WebServices.DeviceService.LockDevice;
+using Scooter.Repo.WebShared.WebServices.DeviceService.ReservationDevice;
+using Scooter.Repo.WebShared.WebServices.DeviceService.UnlockDevice;
 using Scooter.Repo.WebShared.WebServices.UserService;
 using Scooter.SharedLib.Model.Popups;
 using Scooter.SharedLib.Models.ListViewItems;
@@ -89,6 +92,17 @@ namespace Scooter.Tests
             await Shows<MapPage>();
             await Until(() => MainRoot.MainRootInstance.MyAccount != null, "the account is read");
             return MainRoot.MainRootInstance.CurrentUser;
+        }
+
+        // A ride of the signed-in user on the vehicle, made through the client (the ride screens are a job of their own):
+        // reserve, unlock and, unless told not to, lock.
+        public static async Task Ride(int deviceId, bool finish = true)
+        {
+            var root = MainRoot.MainRootInstance;
+            await root.ScooterClient.ReservationDevice(new ReservationDeviceRequest { LogedUser = root.CurrentUser, DeviceId = deviceId });
+            await root.ScooterClient.UnlockDevice(new UnlockDeviceRequest { LogedUser = root.CurrentUser, DeviceId = deviceId });
+            if (finish)
+                Assert.Null((await root.ScooterClient.LockDevice(new LockDeviceRequest { LogedUser = root.CurrentUser, DeviceId = deviceId })).ErrorInfo);
         }
 
         public MainPage MainPage => App.GetMainPage();
