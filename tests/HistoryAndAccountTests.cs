@@ -29,7 +29,6 @@ namespace Scooter.Tests
 {
     public class HistoryAndAccountTests
     {
-        private static MainRoot Root => MainRoot.MainRootInstance;
 
         private static async Task<HistoryPage> ShowHistory(RunningApp app, int rides)
         {

@@ -23,7 +23,6 @@ namespace Scooter.Tests
 {
     public class InvoicesConsentsPackagesTests
     {
-        private static MainRoot Root => MainRoot.MainRootInstance;
 
         private static Grid TabOf<T>(Page page) where T : View => All<Grid>(page).Single(g => g.Children.OfType<T>().Any());
 
@@ -95,7 +94,7 @@ namespace Scooter.Tests
         private static CheckBoxView[] Consents(Page page) => All<CheckBoxView>(page).ToArray();
 
         [Fact]
-        public async Task ConsentsShowTheAcceptedOnesAndAnUntickedOneIsSavedAndShownNextVisit()
+        public async Task ConsentsShowTheAcceptedOnesARequiredOneStaysAndAnOptionalOneIsWithdrawnAndShownNextVisit()
         {
             using var app = new RunningApp();
             var user = await app.SignInUser();
@@ -104,10 +103,15 @@ namespace Scooter.Tests
             await Until(() => Consents(page).Length == 3, "the consents show");
             Assert.All(Consents(page), c => Assert.True(c.viewModel.IsChecked));
 
+            Tap(All<Image>(Consents(page)[0]).Single());
             Tap(All<Image>(Consents(page)[2]).Single());
             Button(page, "Zapisz").SendClicked();
+            Assert.True(Label(Consents(page)[0], "Pole wymagane").IsVisible);
 
+            Tap(All<Image>(Consents(page)[0]).Single());
+            Button(page, "Zapisz").SendClicked();
             Assert.Equal("Dane zostały zapisane", await Alert());
+            Assert.Null(TopAlert);
             Assert.Equal(new[] { 1, 2 }, (await Root.ScooterClient.GetCurrentConsents(user)).AcceptedCheckBoxes);
             var shown = Consents(page);
             await app.Open(MenuPageType.Package);

@@ -30,7 +30,6 @@ namespace Scooter.Tests
 {
     public class MapAndRideTests
     {
-        private static MainRoot Root => MainRoot.MainRootInstance;
         private static readonly BoundingBox World = new BoundingBox(-2e7, -2e7, 2e7, 2e7);
 
         // What the map's layers hold at the view's zoom: the free vehicles (through ClusterProvider) and the user's own one.
@@ -44,11 +43,10 @@ namespace Scooter.Tests
         private static void Select(MapView map, string number) =>
             map.SendInfo(Features(map, true).OfType<DeviceClusterFeature>().Single(f => f.DeviceDto.DeviceNumber == number));
 
-        private static (double, double) Centre(MapView map)
-        {
-            var lonLat = SphericalMercator.ToLonLat(map.Viewport.Center.X, map.Viewport.Center.Y);
-            return (Math.Round(lonLat.Y, 4), Math.Round(lonLat.X, 4));
-        }
+        // The view's centre, to the metre, and where a latitude and longitude stand on the map.
+        private static (double, double) Centre(MapView map) => (Math.Round(map.Viewport.Center.X), Math.Round(map.Viewport.Center.Y));
+
+        private static (double, double) At(double lat, double lon) => (Math.Round(SphericalMercator.FromLonLat(lon, lat).X), Math.Round(SphericalMercator.FromLonLat(lon, lat).Y));
 
         private static List<string> Texts(Element root) => All<Label>(root).Select(l => l.Text).ToList();
 
@@ -83,7 +81,7 @@ namespace Scooter.Tests
 
             Assert.Equal(new[] { "1001", "1002", "1003", "2001", "3001", "3002", "9001" }, Numbers(map));
             Assert.Equal(2, map.Map.Layers.OfType<Layer>().Single(l => l.Name == "Areas").GetFeaturesInView(World, 1).Count(f => f.Geometry is Polygon));
-            Assert.Equal((52.24, 21.02), Centre(map));
+            Assert.Equal(At(52.24, 21.02), Centre(map));
             Assert.Equal(52.24, map.MyLocationLayer.MyLocation.Latitude);
 
             Select(map, "1002");
@@ -104,7 +102,7 @@ namespace Scooter.Tests
             using var app = new RunningApp();
             await app.Open(MenuPageType.Map);
             var (page, map) = await Map(app);
-            Assert.Equal((52.2297, 21.0122), Centre(map));
+            Assert.Equal(At(52.2297, 21.0122), Centre(map));
 
             Select(map, "1002");
             Tap(Img(page, "MapNavigation.png"));
@@ -147,18 +145,18 @@ namespace Scooter.Tests
             await app.SignInUser();
             var (page, map) = await Map(app);
             await Until(() => Texts(page).Contains("2001"), "2001 is selected");
-            Assert.Equal((52.248, 21.013), Centre(map));
+            Assert.Equal(At(52.248, 21.013), Centre(map));
 
-            Tap(Img(NavigationPage.GetTitleView(page), "qricon.png"));
+            Tap(Img((View)page.GetValue(NavigationPage.TitleViewProperty), "qricon.png"));
             (await app.Shows<ZXingScannerPage>()).RaiseScanResult(new ZXing.Result("https://dormelio.example/v/4711", null, null, ZXing.BarcodeFormat.QR_CODE));
             Assert.Equal("Nie znaleziono pojazdu o numerze 4711", await Alert());
             await page.Navigation.PopAsync();
 
-            Tap(Img(NavigationPage.GetTitleView(page), "qricon.png"));
+            Tap(Img((View)page.GetValue(NavigationPage.TitleViewProperty), "qricon.png"));
             (await app.Shows<ZXingScannerPage>()).RaiseScanResult(new ZXing.Result("https://dormelio.example/v/3001", null, null, ZXing.BarcodeFormat.QR_CODE));
             await app.Shows<MapPage>();
             await Until(() => Texts(page).Contains("3001"), "3001 is selected");
-            Assert.Equal((52.222, 21.015), Centre(map));
+            Assert.Equal(At(52.222, 21.015), Centre(map));
         }
 
         [Fact]
@@ -196,8 +194,7 @@ namespace Scooter.Tests
         {
             using var app = new RunningApp();
             var user = await app.SignInUser();
-            await Root.ScooterClient.ReservationDevice(new ReservationDeviceRequest { LogedUser = user, DeviceId = 2 });
-            await Root.ScooterClient.UnlockDevice(new UnlockDeviceRequest { LogedUser = user, DeviceId = 2 });
+            await Ride(2, finish: false);
             await app.Open(MenuPageType.Contact);
             await app.Open(MenuPageType.Map);
             var (page, map) = await Map(app);

@@ -5,6 +5,8 @@ using AdminDormeLio.Views.Pages;
 using Plugin.Media;
 using Plugin.Permissions;
 using Rg.Plugins.Popup.Services;
+using Scooter.Repo.WebShared;
+using Scooter.Repo.WebShared.Tools;
 using Scooter.Repo.WebShared.WebServices.Common;
 using Scooter.Repo.WebShared.WebServices.DeviceService.LockDevice;
 using Scooter.Repo.WebShared.WebServices.DeviceService.ReservationDevice;
@@ -23,6 +25,8 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
@@ -39,7 +43,6 @@ namespace Scooter.Tests
 
         public RunningApp(string openAppByDeviceNumber = null)
         {
-            Page.Alerts.Clear();
             Device.OpenedUris.Clear();
             Launcher.Opened.Clear();
             Geolocation.SetLocation(null);
@@ -55,7 +58,7 @@ namespace Scooter.Tests
             Environment.SetEnvironmentVariable("SCOOTER_WEBSERVICE_URL", Service.BaseUrl);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataFolder);
             CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("pl-PL");
-            PopupNavigation.Instance.PopAllAsync().Wait();
+            CloseEveryPopup();
             App = AdminDormeLio.Linux.Program.Start(openAppByDeviceNumber);
         }
 
@@ -64,24 +67,47 @@ namespace Scooter.Tests
         public void Dispose()
         {
             Thread.Sleep(300);
-            PopupNavigation.Instance.PopAllAsync().Wait();
+            CloseEveryPopup();
+        }
+
+        private static void CloseEveryPopup()
+        {
+            while (PopupNavigation.Instance.PopupStack.Count > 0)
+                PopupNavigation.Instance.PopAsync().Wait();
+        }
+
+        public static MainRoot Root => MainRoot.MainRootInstance;
+
+        // A user of the service, registered through the client with every consent.
+        public static async Task RegisterUser(ScooterClient client, string email = "ola@example.com", string phone = "600700800", string password = "Ola12345")
+        {
+            var consents = await client.GetRegistrationCheckBoxes(new LogedUser { SecretHash = Consts.SecretHash });
+            var registered = await client.RegisterUser(new RegisterUserRequest
+            {
+                UserEmail = email,
+                UserPhoneNumber = phone,
+                Password = password,
+                ConfirmPassword = password,
+                SecretHash = Consts.SecretHash,
+                RegulationList = consents.CheckBoxes.Select(c => c.Id).ToList()
+            });
+            Assert.False(registered.IsError, registered.ErrorMessage);
+        }
+
+        // The user logged in through the client, as the company's user app sends it: the password's MD5.
+        public static async Task<LogedUser> LogInByClient(ScooterClient client, string emailOrPhone, string password)
+        {
+            var passHash = Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(password)));
+            var login = await client.LoginByEmailOrPhone(emailOrPhone, passHash, new DeviceStruct("Android", "test"));
+            Assert.Null(login.ErrorInfo);
+            return new LogedUser { UserId = login.UserId, UserToken = login.UserLoginToken, SecretHash = Consts.SecretHash };
         }
 
         // A user of the service, registered through the client and signed in through the user login screen (LoginView),
         // as the company's user app does; the app then shows the map.
         public async Task<LogedUser> SignInUser(string email = "ola@example.com", string phone = "600700800", string password = "Ola12345")
         {
-            var consents = await MainRoot.MainRootInstance.ScooterClient.GetRegistrationCheckBoxes(new LogedUser());
-            var registered = await MainRoot.MainRootInstance.ScooterClient.RegisterUser(new RegisterUserRequest
-            {
-                UserEmail = email,
-                UserPhoneNumber = phone,
-                Password = password,
-                ConfirmPassword = password,
-                SecretHash = MainRoot.MainRootInstance.WebServiceHash,
-                RegulationList = consents.CheckBoxes.Select(c => c.Id).ToList()
-            });
-            Assert.False(registered.IsError, registered.ErrorMessage);
+            await RegisterUser(Root.ScooterClient, email, phone, password);
 
             var page = new LoginRegisterPage();
             await Shown.Navigation.PushAsync(page);
@@ -90,15 +116,15 @@ namespace Scooter.Tests
             Entry(login, "Hasło").Text = password;
             Button(login, "Zaloguj").SendClicked();
             await Shows<MapPage>();
-            await Until(() => MainRoot.MainRootInstance.MyAccount != null, "the account is read");
-            return MainRoot.MainRootInstance.CurrentUser;
+            await Until(() => Root.MyAccount != null, "the account is read");
+            return Root.CurrentUser;
         }
 
         // A ride of the signed-in user on the vehicle, made through the client (the ride screens are a job of their own):
         // reserve, unlock and, unless told not to, lock.
         public static async Task Ride(int deviceId, bool finish = true)
         {
-            var root = MainRoot.MainRootInstance;
+            var root = Root;
             await root.ScooterClient.ReservationDevice(new ReservationDeviceRequest { LogedUser = root.CurrentUser, DeviceId = deviceId });
             await root.ScooterClient.UnlockDevice(new UnlockDeviceRequest { LogedUser = root.CurrentUser, DeviceId = deviceId });
             if (finish)

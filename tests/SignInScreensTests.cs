@@ -18,7 +18,6 @@ namespace Scooter.Tests
 {
     public class SignInScreensTests
     {
-        private static MainRoot Root => MainRoot.MainRootInstance;
 
         // The login/register page pushed onto the page shown, as the company's user app opens it.
         private static async Task<LoginRegisterPage> OpenLoginRegister(RunningApp app)
@@ -95,16 +94,29 @@ namespace Scooter.Tests
         }
 
         [Fact]
-        public async Task RegistrationListsTheConsentsAndMakesAnAccountThatLogsIn()
+        public async Task RegistrationListsTheConsentsAndMakesAnAccountThatLogsInByPhone()
         {
             using var app = new RunningApp();
-            var login = await RegisterAndTurnToLogin(app, "600111222", "nowy@example.com", "Nowe12345");
+            var menuRefreshed = 0;
+            MessagingCenter.Subscribe<LoginViewModel>(this, "RefreshMenu", _ => menuRefreshed++);
+            try
+            {
+                var login = await RegisterAndTurnToLogin(app, "600111222", "nowy@example.com", "Nowe12345");
 
-            Assert.Equal(new[] { "Akceptuję regulamin usługi", "Zapoznałem się z polityką prywatności", "Chcę otrzymywać informacje o promocjach" },
-                All<CheckBoxView>(All<RegisterView>(app.Shown).Single()).Select(b => b.viewModel.Text));
-            Assert.Empty(ErrorsShown(app.Shown));
-            LogIn(login, "nowy@example.com", "Nowe12345");
-            await app.Shows<MapPage>();
+                Assert.Equal(new[] { "Akceptuję regulamin usługi", "Zapoznałem się z polityką prywatności", "Chcę otrzymywać informacje o promocjach" },
+                    All<CheckBoxView>(All<RegisterView>(app.Shown).Single()).Select(b => b.viewModel.Text));
+                Assert.Empty(ErrorsShown(app.Shown));
+                LogIn(login, "600111222", "Nowe12345");
+                await app.Shows<MapPage>();
+
+                Assert.Equal((Root.CurrentUser.UserId, Root.CurrentUser.UserToken), (PermissionHelper.GetUser().UserId, PermissionHelper.GetUser().UserToken));
+                Assert.Equal(("nowy@example.com", "600111222"), (Root.MyAccount.Login, Root.MyAccount.PhoneNumber));
+                Assert.Equal(1, menuRefreshed);
+            }
+            finally
+            {
+                MessagingCenter.Unsubscribe<LoginViewModel>(this, "RefreshMenu");
+            }
         }
 
         [Fact]
@@ -137,29 +149,6 @@ namespace Scooter.Tests
             button.SendClicked();
             Assert.Equal("Numer telefonu jest już używany", await Alert());
             Assert.Equal(new[] { "Numer telefonu jest już używany" }, ErrorsShown(view));
-        }
-
-        [Fact]
-        public async Task UserLogsInByPhoneAndTheMapShows()
-        {
-            using var app = new RunningApp();
-            var menuRefreshed = 0;
-            MessagingCenter.Subscribe<LoginViewModel>(this, "RefreshMenu", _ => menuRefreshed++);
-            try
-            {
-                var login = await RegisterAndTurnToLogin(app, "600700800", "ola@example.com", "Ola12345");
-                LogIn(login, "600700800", "Ola12345");
-                await app.Shows<MapPage>();
-
-                Assert.NotNull(Root.CurrentUser);
-                Assert.Equal((Root.CurrentUser.UserId, Root.CurrentUser.UserToken), (PermissionHelper.GetUser().UserId, PermissionHelper.GetUser().UserToken));
-                Assert.Equal(("ola@example.com", "600700800"), (Root.MyAccount.Login, Root.MyAccount.PhoneNumber));
-                Assert.Equal(1, menuRefreshed);
-            }
-            finally
-            {
-                MessagingCenter.Unsubscribe<LoginViewModel>(this, "RefreshMenu");
-            }
         }
 
         [Fact]

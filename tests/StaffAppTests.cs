@@ -27,8 +27,6 @@ namespace Scooter.Tests
 {
     public class StaffAppTests
     {
-        private static MainRoot Root => MainRoot.MainRootInstance;
-
         private static async Task<AdminVehicleDetailsPage> LogIn(RunningApp app, string password = "dormelio123", bool rememberMe = false)
         {
             var page = await app.Shows<LoginByAdminPage>();
@@ -40,8 +38,6 @@ namespace Scooter.Tests
             Button(page, "Zaloguj").SendClicked();
             return password == "dormelio123" ? await app.Shows<AdminVehicleDetailsPage>() : null;
         }
-
-        private static string Md5(string text) => Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(text)));
 
         [Fact]
         public async Task StaffLogsInWithTheCompanysAccountAndTheMenuOffersVehicleDetails()
@@ -135,10 +131,8 @@ namespace Scooter.Tests
             var userHash = "YOUR_SERVICE_KEY";
             var staffHash = Consts.SecretHash;
             Consts.SetUrl(app.Service.BaseUrl, userHash);
-            var consents = (await client.GetRegistrationCheckBoxes(new LogedUser())).CheckBoxes.Select(c => c.Id).ToList();
-            await client.RegisterUser(new RegisterUserRequest { UserEmail = "ola@example.com", UserPhoneNumber = "600700800", Password = "Ola12345", ConfirmPassword = "Ola12345", RegulationList = consents });
-            var login = await client.LoginByEmailOrPhone("ola@example.com", Md5("Ola12345"), Root.DeviceStruct);
-            var user = new LogedUser { UserId = login.UserId, UserToken = login.UserLoginToken };
+            await RegisterUser(client);
+            var user = await LogInByClient(client, "ola@example.com", "Ola12345");
             var reservation = await client.ReservationDevice(new ReservationDeviceRequest { LogedUser = user, DeviceId = 2 });
             await client.UnlockDevice(new UnlockDeviceRequest { LogedUser = user, DeviceId = 2 });
             Consts.SetUrl(app.Service.BaseUrl, staffHash);

@@ -8,7 +8,7 @@ namespace AdminDormeLio.Linux
     {
         public static int Main(string[] args)
         {
-            var app = Start(args.FirstOrDefault());
+            Start(args.FirstOrDefault());
             Console.Write(Describe(App.GetMainPage()));
             return 0;
         }

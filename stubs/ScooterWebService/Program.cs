@@ -16,7 +16,7 @@ namespace ScooterWebService
 {
     public static class Server
     {
-        public static WebApplication Build(string[] args, string dataFile = null)
+        public static WebApplication Build(string[] args)
         {
             var builder = WebApplication.CreateSlimBuilder(new WebApplicationOptions
             {
@@ -27,7 +27,7 @@ namespace ScooterWebService
                 builder.WebHost.UseUrls("http://127.0.0.1:5080");
             builder.Logging.SetMinimumLevel(LogLevel.Warning).AddFilter("Microsoft.Hosting.Lifetime", LogLevel.Information);
             var app = builder.Build();
-            var api = new Api(app, new Store(dataFile ?? Path.Combine(AppContext.BaseDirectory, "data.json")));
+            var api = new Api(app, new Store(Path.Combine(AppContext.BaseDirectory, "data.json")));
             UserEndpoints.Map(api);
             DeviceEndpoints.Map(api);
             AdminEndpoints.Map(api);

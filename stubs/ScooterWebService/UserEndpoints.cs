@@ -10,6 +10,7 @@ using Scooter.Repo.WebShared.WebServices.PublicService;
 using Scooter.Repo.WebShared.WebServices.PublicService.GetAreas;
 using Scooter.Repo.WebShared.WebServices.UserService;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 
@@ -17,6 +18,14 @@ namespace ScooterWebService
 {
     public static class UserEndpoints
     {
+        // The listed consents that exist; every required one must be among them.
+        static List<int> Accepted(Store s, List<int> regulationList)
+        {
+            var accepted = s.Seed.CheckBoxes.Where(c => regulationList?.Contains(c.Id) == true).Select(c => c.Id).ToList();
+            if (s.Seed.CheckBoxes.Any(c => c.IsRequied && !accepted.Contains(c.Id))) throw new ServiceError("Zaakceptuj wymagane zgody");
+            return accepted;
+        }
+
         public static void Map(Api api)
         {
             var s = api.Store;
@@ -32,8 +41,7 @@ namespace ScooterWebService
                 if (r.Password != r.ConfirmPassword) throw new ServiceError("Hasła nie są zgodne");
                 if (s.ByEmail(r.UserEmail) != null) throw new ServiceError("Adres e-mail jest już używany", "EmailIsBusy");
                 if (s.ByPhone(r.UserPhoneNumber) != null) throw new ServiceError("Numer telefonu jest już używany", "PhoneIsBusy");
-                var accepted = s.Seed.CheckBoxes.Where(c => r.RegulationList?.Contains(c.Id) == true).Select(c => c.Id).ToList();
-                if (s.Seed.CheckBoxes.Any(c => c.IsRequied && !accepted.Contains(c.Id))) throw new ServiceError("Zaakceptuj wymagane zgody");
+                var accepted = Accepted(s, r.RegulationList);
                 s.AddAccount(r.UserEmail.Trim(), r.UserPhoneNumber.Trim(), Store.Md5(r.Password)).Consents = accepted;
                 return Api.Ok("Konto zostało założone, możesz się zalogować");
             });
@@ -124,7 +132,7 @@ namespace ScooterWebService
                 new GetCurrentConsentsResponse { CheckBoxes = s.Seed.CheckBoxes, AcceptedCheckBoxes = s.User(u).Consents });
             api.Post("UserLogedService/SaveConsents", (SaveConsentsRequest r) =>
             {
-                s.User(r?.LogedUser).Consents = s.Seed.CheckBoxes.Where(c => r.RegulationList?.Contains(c.Id) == true).Select(c => c.Id).ToList();
+                s.User(r?.LogedUser).Consents = Accepted(s, r.RegulationList);
                 return Api.Ok("Zgody zostały zapisane");
             });
             api.Post("UserLogedService/SaveInvoiceData", (SaveInvoiceDataRequest r) =>

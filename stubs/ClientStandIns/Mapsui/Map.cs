@@ -84,15 +84,12 @@ namespace Mapsui.Utilities
 
 namespace Mapsui.Projection
 {
-    // Longitude and latitude (WGS84) to and from web-mercator metres.
+    // Longitude and latitude (WGS84) to web-mercator metres.
     public static class SphericalMercator
     {
         private const double Radius = 6378137;
 
         public static Point FromLonLat(double lon, double lat) =>
             new Point(lon * Math.PI / 180 * Radius, Math.Log(Math.Tan(Math.PI / 4 + lat * Math.PI / 360)) * Radius);
-
-        public static Point ToLonLat(double x, double y) =>
-            new Point(x / Radius * 180 / Math.PI, (2 * Math.Atan(Math.Exp(y / Radius)) - Math.PI / 2) * 180 / Math.PI);
     }
 }

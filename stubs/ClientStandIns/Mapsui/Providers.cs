@@ -11,7 +11,6 @@ namespace Mapsui.Providers
         IGeometry Geometry { get; set; }
         ICollection<IStyle> Styles { get; set; }
         object this[string key] { get; set; }
-        IEnumerable<string> Fields { get; }
     }
 
     public class Feature : IFeature
@@ -26,8 +25,6 @@ namespace Mapsui.Providers
             get => _fields.TryGetValue(key, out var value) ? value : null;
             set => _fields[key] = value;
         }
-
-        public IEnumerable<string> Fields => _fields.Keys;
     }
 
     public class Features : List<IFeature> { }

@@ -11,12 +11,6 @@ namespace Rg.Plugins.Popup.Pages
     public class PopupPage : ContentPage
     {
         protected virtual bool OnBackgroundClicked() => true;
-
-        // Host side: the user tapped outside the popup; it closes unless the page refuses.
-        public void SendBackgroundClick()
-        {
-            if (OnBackgroundClicked()) PopupNavigation.Instance.RemovePageAsync(this);
-        }
     }
 }
 
@@ -29,8 +23,6 @@ namespace Rg.Plugins.Popup.Services
         IReadOnlyList<PopupPage> PopupStack { get; }
         Task PushAsync(PopupPage page, bool animate = true);
         Task PopAsync(bool animate = true);
-        Task PopAllAsync(bool animate = true);
-        Task RemovePageAsync(PopupPage page, bool animate = true);
     }
 
     public static class PopupNavigation
@@ -57,20 +49,13 @@ namespace Rg.Plugins.Popup.Services
             public Task PopAsync(bool animate = true)
             {
                 PopupPage top;
-                lock (_stack) top = _stack.LastOrDefault();
-                return top == null ? Task.FromException(new IndexOutOfRangeException("No Page in PopupStack")) : RemovePageAsync(top, animate);
-            }
-
-            public async Task PopAllAsync(bool animate = true)
-            {
-                foreach (var p in PopupStack.Reverse()) await RemovePageAsync(p, animate);
-            }
-
-            public Task RemovePageAsync(PopupPage page, bool animate = true)
-            {
                 lock (_stack)
-                    if (!_stack.Remove(page)) return Task.FromException(new InvalidOperationException("The page has not been pushed yet or has been removed already"));
-                page.SendDisappearing();
+                {
+                    top = _stack.LastOrDefault();
+                    if (top == null) return Task.FromException(new IndexOutOfRangeException("No Page in PopupStack"));
+                    _stack.Remove(top);
+                }
+                top.SendDisappearing();
                 return Task.CompletedTask;
             }
         }

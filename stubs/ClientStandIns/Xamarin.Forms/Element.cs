@@ -183,9 +183,6 @@ namespace Xamarin.Forms
 
         public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
         public bool IsClippedToBounds { get => (bool)GetValue(IsClippedToBoundsProperty); set => SetValue(IsClippedToBoundsProperty, value); }
-
-        public event EventHandler LayoutChanged;
-        protected void OnLayoutChanged() => LayoutChanged?.Invoke(this, EventArgs.Empty);
     }
 
     [ContentProperty("Children")]
@@ -193,7 +190,7 @@ namespace Xamarin.Forms
     {
         protected Layout()
         {
-            Children = new OwnedCollection<T>((c, i) => { AddLogical(c, i); OnLayoutChanged(); }, c => { RemoveLogical(c); OnLayoutChanged(); });
+            Children = new OwnedCollection<T>((c, i) => AddLogical(c, i), RemoveLogical);
         }
 
         public IList<T> Children { get; }

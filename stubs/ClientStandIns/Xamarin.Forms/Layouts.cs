@@ -32,7 +32,6 @@ namespace Xamarin.Forms
     {
         public static readonly BindableProperty RowProperty = BindableProperty.CreateAttached("Row", typeof(int), typeof(Grid), 0);
         public static readonly BindableProperty ColumnProperty = BindableProperty.CreateAttached("Column", typeof(int), typeof(Grid), 0);
-        public static readonly BindableProperty RowSpanProperty = BindableProperty.CreateAttached("RowSpan", typeof(int), typeof(Grid), 1);
         public static readonly BindableProperty ColumnSpanProperty = BindableProperty.CreateAttached("ColumnSpan", typeof(int), typeof(Grid), 1);
         public static readonly BindableProperty RowSpacingProperty = BindableProperty.Of<Grid, double>(nameof(RowSpacing), 6d);
 
@@ -59,12 +58,8 @@ namespace Xamarin.Forms
         public static readonly BindableProperty GrowProperty = BindableProperty.CreateAttached("Grow", typeof(float), typeof(FlexLayout), 0f);
     }
 
-    public class ScrolledEventArgs : EventArgs
-    {
-        public ScrolledEventArgs(double x, double y) { ScrollX = x; ScrollY = y; }
-        public double ScrollX { get; }
-        public double ScrollY { get; }
-    }
+    // HeaderMain's code-behind names it in a handler that nothing raises.
+    public class ScrolledEventArgs : EventArgs { }
 
     [ContentProperty("Content")]
     public class ScrollView : Layout
@@ -75,10 +70,6 @@ namespace Xamarin.Forms
 
         public View Content { get => (View)GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
         public ScrollOrientation Orientation { get => (ScrollOrientation)GetValue(OrientationProperty); set => SetValue(OrientationProperty, value); }
-        public event EventHandler<ScrolledEventArgs> Scrolled;
-
-        // Host side: the user scrolled.
-        public void SetScrolledPosition(double x, double y) => Scrolled?.Invoke(this, new ScrolledEventArgs(x, y));
     }
 
     public class Frame : ContentView

@@ -27,9 +27,8 @@ namespace Xamarin.Forms
 
     public class SelectedItemChangedEventArgs : EventArgs
     {
-        public SelectedItemChangedEventArgs(object selectedItem, int selectedItemIndex) { SelectedItem = selectedItem; SelectedItemIndex = selectedItemIndex; }
+        public SelectedItemChangedEventArgs(object selectedItem) { SelectedItem = selectedItem; }
         public object SelectedItem { get; }
-        public int SelectedItemIndex { get; }
     }
 
     public abstract class ItemsView<TVisual> : View where TVisual : BindableObject
@@ -68,7 +67,7 @@ namespace Xamarin.Forms
     public class ListView : ItemsView<Cell>
     {
         public static readonly BindableProperty SelectedItemProperty = BindableProperty.Of<ListView, object>(nameof(SelectedItem), null, BindingMode.TwoWay,
-            (b, o, n) => ((ListView)b).ItemSelected?.Invoke(b, new SelectedItemChangedEventArgs(n, ((ListView)b).IndexOf(n))));
+            (b, o, n) => ((ListView)b).ItemSelected?.Invoke(b, new SelectedItemChangedEventArgs(n)));
         public static readonly BindableProperty HasUnevenRowsProperty = BindableProperty.Of<ListView, bool>(nameof(HasUnevenRows));
         public static readonly BindableProperty IsPullToRefreshEnabledProperty = BindableProperty.Of<ListView, bool>(nameof(IsPullToRefreshEnabled));
         public static readonly BindableProperty IsRefreshingProperty = BindableProperty.Of<ListView, bool>(nameof(IsRefreshing), false, BindingMode.TwoWay);
@@ -84,13 +83,5 @@ namespace Xamarin.Forms
         public bool IsRefreshing { get => (bool)GetValue(IsRefreshingProperty); set => SetValue(IsRefreshingProperty, value); }
         public ICommand RefreshCommand { get => (ICommand)GetValue(RefreshCommandProperty); set => SetValue(RefreshCommandProperty, value); }
         public event EventHandler<SelectedItemChangedEventArgs> ItemSelected;
-
-        int IndexOf(object item)
-        {
-            var i = 0;
-            if (item != null && ItemsSource != null)
-                foreach (var x in ItemsSource) { if (Equals(x, item)) return i; i++; }
-            return -1;
-        }
     }
 }

@@ -8,7 +8,6 @@ namespace Xamarin.Forms
 {
     public interface INavigation
     {
-        IReadOnlyList<Page> NavigationStack { get; }
         Task PushAsync(Page page);
         Task PushAsync(Page page, bool animated);
         Task<Page> PopAsync();
@@ -34,7 +33,6 @@ namespace Xamarin.Forms
             }
         }
 
-        public IReadOnlyList<Page> NavigationStack { get { lock (_pending) return _inner?.NavigationStack ?? _pending.ToList(); } }
         public Task PushAsync(Page page) => PushAsync(page, true);
         public Task PushAsync(Page page, bool animated)
         {
@@ -55,34 +53,15 @@ namespace Xamarin.Forms
         }
     }
 
-    public sealed class AlertArguments
-    {
-        readonly TaskCompletionSource<bool> _result = new TaskCompletionSource<bool>();
-        internal AlertArguments(string title, string message, string accept, string cancel) { Title = title; Message = message; Accept = accept; Cancel = cancel; }
-        public string Title { get; }
-        public string Message { get; }
-        public string Accept { get; }
-        public string Cancel { get; }
-        public Task<bool> Result => _result.Task;
-        // Host side: the user pressed Accept (true) or Cancel (false).
-        public void SetResult(bool result) => _result.TrySetResult(result);
-    }
-
     public class Page : VisualElement
     {
         public static readonly BindableProperty TitleProperty = BindableProperty.Of<Page, string>(nameof(Title));
         public static readonly BindableProperty BackgroundImageSourceProperty = BindableProperty.Of<Page, ImageSource>(nameof(BackgroundImageSource));
 
-        // Host side: every alert the app asked to show, oldest first.
-        public static readonly List<AlertArguments> Alerts = new List<AlertArguments>();
-
         bool _appeared;
 
         public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
         public ImageSource BackgroundImageSource { get => (ImageSource)GetValue(BackgroundImageSourceProperty); set => SetValue(BackgroundImageSourceProperty, value); }
-
-        public event EventHandler Appearing;
-        public event EventHandler Disappearing;
 
         protected virtual void OnAppearing() { }
         protected virtual void OnDisappearing() { }
@@ -96,7 +75,6 @@ namespace Xamarin.Forms
             if (_appeared) return;
             _appeared = true;
             OnAppearing();
-            Appearing?.Invoke(this, EventArgs.Empty);
             foreach (var p in ShownPages.ToList()) p?.SendAppearing();
         }
 
@@ -106,7 +84,6 @@ namespace Xamarin.Forms
             _appeared = false;
             foreach (var p in ShownPages.ToList()) p?.SendDisappearing();
             OnDisappearing();
-            Disappearing?.Invoke(this, EventArgs.Empty);
         }
 
         internal void Switch(Page old, Page now)
@@ -114,22 +91,6 @@ namespace Xamarin.Forms
             if (!_appeared || old == now) return;
             old?.SendDisappearing();
             now?.SendAppearing();
-        }
-
-        public Task DisplayAlert(string title, string message, string cancel)
-        {
-            var a = Record(title, message, null, cancel);
-            a.SetResult(false);
-            return a.Result;
-        }
-
-        public Task<bool> DisplayAlert(string title, string message, string accept, string cancel) => Record(title, message, accept, cancel).Result;
-
-        static AlertArguments Record(string title, string message, string accept, string cancel)
-        {
-            var a = new AlertArguments(title, message, accept, cancel);
-            lock (Alerts) Alerts.Add(a);
-            return a;
         }
     }
 
@@ -154,15 +115,12 @@ namespace Xamarin.Forms
         public NavigationPage() { NavigationProxy.Inner = this; }
         public NavigationPage(Page root) : this() { PushAsync(root); }
 
-        public static View GetTitleView(BindableObject bindable) => (View)bindable.GetValue(TitleViewProperty);
         public static void SetTitleView(BindableObject bindable, View value) => bindable.SetValue(TitleViewProperty, value);
 
         public Color BarBackgroundColor { get => (Color)GetValue(BarBackgroundColorProperty); set => SetValue(BarBackgroundColorProperty, value); }
         public Color BarTextColor { get => (Color)GetValue(BarTextColorProperty); set => SetValue(BarTextColorProperty, value); }
 
         public Page CurrentPage { get { lock (_stack) return _stack.LastOrDefault(); } }
-        public Page RootPage { get { lock (_stack) return _stack.FirstOrDefault(); } }
-        public IReadOnlyList<Page> NavigationStack { get { lock (_stack) return _stack.ToList(); } }
 
         internal override IEnumerable<Page> ShownPages => new[] { CurrentPage };
 

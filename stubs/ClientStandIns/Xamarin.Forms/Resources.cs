@@ -11,9 +11,7 @@ namespace Xamarin.Forms
 
         public void Add(string key, object value) { lock (_items) _items.Add(key, value); }
         public void Add(Style implicitStyle) => Add(implicitStyle.TargetType.FullName, implicitStyle);
-        public bool ContainsKey(string key) { lock (_items) return _items.ContainsKey(key); }
         public bool TryGetValue(string key, out object value) { lock (_items) return _items.TryGetValue(key, out value); }
-        public int Count { get { lock (_items) return _items.Count; } }
 
         public object this[string index]
         {

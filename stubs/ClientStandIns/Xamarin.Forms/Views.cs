@@ -181,20 +181,13 @@ namespace Xamarin.Forms
         public void SendTapped(View sender)
         {
             if (Command?.CanExecute(CommandParameter) == true) Command.Execute(CommandParameter);
-            Tapped?.Invoke(sender, new TappedEventArgs(CommandParameter));
+            Tapped?.Invoke(sender, EventArgs.Empty);
         }
-    }
-
-    public class TappedEventArgs : EventArgs
-    {
-        public TappedEventArgs(object parameter) { Parameter = parameter; }
-        public object Parameter { get; }
     }
 
     public class SwipedEventArgs : EventArgs
     {
-        public SwipedEventArgs(object parameter, SwipeDirection direction) { Parameter = parameter; Direction = direction; }
-        public object Parameter { get; }
+        public SwipedEventArgs(SwipeDirection direction) { Direction = direction; }
         public SwipeDirection Direction { get; }
     }
 
@@ -207,7 +200,7 @@ namespace Xamarin.Forms
         // Host side: the user swiped over the view in this direction.
         public void SendSwiped(View sender, SwipeDirection direction)
         {
-            if ((Direction & direction) != 0) Swiped?.Invoke(sender, new SwipedEventArgs(null, direction));
+            if ((Direction & direction) != 0) Swiped?.Invoke(sender, new SwipedEventArgs(direction));
         }
     }
 
@@ -227,7 +220,6 @@ namespace Xamarin.Forms
         public event EventHandler CanExecuteChanged;
         public bool CanExecute(object parameter) => _canExecute?.Invoke(parameter) ?? true;
         public void Execute(object parameter) => _execute(parameter);
-        public void ChangeCanExecute() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 
     public sealed class Command<T> : Command

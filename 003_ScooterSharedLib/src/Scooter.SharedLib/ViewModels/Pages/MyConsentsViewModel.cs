@@ -19,9 +19,11 @@ namespace Scooter.SharedLib.ViewModels.Pages
 
         public MyConsentsViewModel()
         {
-            Title = AppResourceShared.Menu_MyConsents;
             SaveConsentsCommand = new Command(async () =>
             {
+                // every check box shows its own error; nothing is sent while one fails
+                if (_checkBoxViews.Count(c => !c.viewModel.CheckBoxValidation()) > 0)
+                    return;
                 var regulationList = _checkBoxViews.Where(c => c.viewModel.IsChecked).Select(c => c.viewModel.Id).ToList();
                 var response = await MainRoot.MainRootInstance.ScooterClient.SaveConsents(MainRoot.MainRootInstance.CurrentUser, regulationList);
                 await MainRoot.MainRootInstance.CheckResponse(response, AppResourceShared.MyConsents_DataHasBeenSaved);

@@ -27,7 +27,6 @@ namespace Scooter.SharedLib.ViewModels.Pages
         public PackagePageViewModel(INavigation navigation)
         {
             Navigation = navigation;
-            Title = AppResourceShared.Menu_Package;
         }
 
         public async void ExecuteLoadItemsCommand()
