@@ -11,7 +11,6 @@ using Scooter.Repo.WebShared.WebServices.DeviceService.ReservationDevice;
 using Scooter.Repo.WebShared.WebServices.DeviceService.UnlockDevice;
 using Scooter.Repo.WebShared.WebServices.LogedUserService;
 using Scooter.SharedLib.Models.ListViewItems;
-using Scooter.SharedLib.Root;
 using Scooter.SharedLib.ViewModels.Pages;
 using Scooter.SharedLib.Views.Pages;
 using Scooter.SharedLib.Views.Tabs;
@@ -29,7 +28,6 @@ namespace Scooter.Tests
 {
     public class HistoryAndAccountTests
     {
-
         private static async Task<HistoryPage> ShowHistory(RunningApp app, int rides)
         {
             var page = new HistoryPage();

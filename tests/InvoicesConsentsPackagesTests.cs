@@ -6,7 +6,6 @@ using Scooter.Repo.WebShared.WebServices.DeviceService.UnlockDevice;
 using Scooter.Repo.WebShared.WebServices.LogedUserService;
 using Scooter.Repo.WebShared.WebServices.LogedUserService.GetInvoiceFile;
 using Scooter.SharedLib.Models.ListViewItems;
-using Scooter.SharedLib.Root;
 using Scooter.SharedLib.Views.Controls;
 using Scooter.SharedLib.Views.Pages;
 using Scooter.SharedLib.Views.Tabs;
@@ -23,7 +22,6 @@ namespace Scooter.Tests
 {
     public class InvoicesConsentsPackagesTests
     {
-
         private static Grid TabOf<T>(Page page) where T : View => All<Grid>(page).Single(g => g.Children.OfType<T>().Any());
 
         [Fact]

@@ -6,12 +6,9 @@ using Mapsui.UI.Forms;
 using Rg.Plugins.Popup.Services;
 using Scooter.Repo.WebShared.WebServices.DeviceService.GetNearDevice;
 using Scooter.Repo.WebShared.WebServices.DeviceService.GetUserUsingHistory;
-using Scooter.Repo.WebShared.WebServices.DeviceService.ReservationDevice;
-using Scooter.Repo.WebShared.WebServices.DeviceService.UnlockDevice;
 using Scooter.SharedLib.Controls.Header;
 using Scooter.SharedLib.Map;
 using Scooter.SharedLib.Models.ListViewItems;
-using Scooter.SharedLib.Root;
 using Scooter.SharedLib.Views.Pages;
 using Scooter.SharedLib.Views.Popups;
 using System;
@@ -43,10 +40,12 @@ namespace Scooter.Tests
         private static void Select(MapView map, string number) =>
             map.SendInfo(Features(map, true).OfType<DeviceClusterFeature>().Single(f => f.DeviceDto.DeviceNumber == number));
 
-        // The view's centre, to the metre, and where a latitude and longitude stand on the map.
-        private static (double, double) Centre(MapView map) => (Math.Round(map.Viewport.Center.X), Math.Round(map.Viewport.Center.Y));
+        // Where a latitude and longitude stand on the map, to the metre, and the view's centre there.
+        private static (double, double) At(double lat, double lon) => Metres(SphericalMercator.FromLonLat(lon, lat));
 
-        private static (double, double) At(double lat, double lon) => (Math.Round(SphericalMercator.FromLonLat(lon, lat).X), Math.Round(SphericalMercator.FromLonLat(lon, lat).Y));
+        private static (double, double) Centre(MapView map) => Metres(map.Viewport.Center);
+
+        private static (double, double) Metres(Point point) => (Math.Round(point.X), Math.Round(point.Y));
 
         private static List<string> Texts(Element root) => All<Label>(root).Select(l => l.Text).ToList();
 

@@ -124,11 +124,10 @@ namespace Scooter.Tests
         // reserve, unlock and, unless told not to, lock.
         public static async Task Ride(int deviceId, bool finish = true)
         {
-            var root = Root;
-            await root.ScooterClient.ReservationDevice(new ReservationDeviceRequest { LogedUser = root.CurrentUser, DeviceId = deviceId });
-            await root.ScooterClient.UnlockDevice(new UnlockDeviceRequest { LogedUser = root.CurrentUser, DeviceId = deviceId });
+            await Root.ScooterClient.ReservationDevice(new ReservationDeviceRequest { LogedUser = Root.CurrentUser, DeviceId = deviceId });
+            await Root.ScooterClient.UnlockDevice(new UnlockDeviceRequest { LogedUser = Root.CurrentUser, DeviceId = deviceId });
             if (finish)
-                Assert.Null((await root.ScooterClient.LockDevice(new LockDeviceRequest { LogedUser = root.CurrentUser, DeviceId = deviceId })).ErrorInfo);
+                Assert.Null((await Root.ScooterClient.LockDevice(new LockDeviceRequest { LogedUser = Root.CurrentUser, DeviceId = deviceId })).ErrorInfo);
         }
 
         public MainPage MainPage => App.GetMainPage();

@@ -1,6 +1,5 @@
 using Scooter.SharedLib.Models.ListViewItems;
 using Scooter.SharedLib.Resources;
-using Scooter.SharedLib.Root;
 using Scooter.SharedLib.Utils;
 using Scooter.SharedLib.ViewModels.Tabs;
 using Scooter.SharedLib.Views.Controls;
@@ -18,7 +17,6 @@ namespace Scooter.Tests
 {
     public class SignInScreensTests
     {
-
         // The login/register page pushed onto the page shown, as the company's user app opens it.
         private static async Task<LoginRegisterPage> OpenLoginRegister(RunningApp app)
         {
