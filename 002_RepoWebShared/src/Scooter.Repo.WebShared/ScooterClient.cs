@@ -33,20 +33,17 @@ namespace Scooter.Repo.WebShared
 {
     public class ScooterClient
     {
-        private HttpClient _client;
-        private HttpResponseMessage _response;
+        private readonly HttpClient _client = new HttpClient { Timeout = new TimeSpan(0, 2, 30) };
 
         private async Task<T> PostAsync<T,T2>(T2 request, string restApiUrl)
         {
-            _client = new HttpClient { Timeout = new TimeSpan(0, 2, 30) };
-          
             string json = JsonConvert.SerializeObject(request);
 
             var content = new StringContent(json, Encoding.UTF8, "application/json");
-            _response = await _client.PostAsync(restApiUrl, content);
-            if (_response.IsSuccessStatusCode)
+            using var response = await _client.PostAsync(restApiUrl, content);
+            if (response.IsSuccessStatusCode)
             {
-                string readResult = await _response.Content.ReadAsStringAsync();
+                string readResult = await response.Content.ReadAsStringAsync();
                 T objRes = JsonConvert.DeserializeObject<T>(readResult);
                 return objRes;
             }
