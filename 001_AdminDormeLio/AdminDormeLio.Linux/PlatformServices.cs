@@ -20,7 +20,27 @@ namespace AdminDormeLio.Linux
 {
     public class Login : ILogin
     {
-        private static readonly byte[] Key = SHA256.HashData(Encoding.UTF8.GetBytes("AdminDormeLio.RememberedLogin"));
+        // The key of the remembered login: made at random on first use and kept in the app's data folder, readable by its
+        // user only, as the phone keeps it in the app's private storage; no key in the app's code reads what it stores.
+        private static string KeyPath => Path.Combine(InternalStorage.Folder, "login.key");
+
+        private static byte[] Key
+        {
+            get
+            {
+                if (!File.Exists(KeyPath))
+                {
+                    Directory.CreateDirectory(InternalStorage.Folder);
+                    using var file = new FileStream(KeyPath, new FileStreamOptions { Mode = FileMode.CreateNew, Access = FileAccess.Write, UnixCreateMode = UnixFileMode.UserRead | UnixFileMode.UserWrite });
+                    file.Write(RandomNumberGenerator.GetBytes(32));
+                }
+                return File.ReadAllBytes(KeyPath);
+            }
+        }
+
+        // A login remembered before the install had its key was stored under this former key: it is still read with it,
+        // and stored anew under the install's key at the next login that remembers it.
+        private static readonly byte[] FormerKey = SHA256.HashData(Encoding.UTF8.GetBytes("AdminDormeLio.RememberedLogin"));
 
         public string GetMd5(string passord)
         {
@@ -44,14 +64,14 @@ namespace AdminDormeLio.Linux
                 return text;
             var data = Convert.FromBase64String(text);
             using var aes = Aes.Create();
-            aes.Key = Key;
+            aes.Key = File.Exists(KeyPath) ? Key : FormerKey;
             return Encoding.UTF8.GetString(aes.DecryptCbc(data.AsSpan(16), data.AsSpan(0, 16)));
         }
     }
 
     public class InternalStorage : IInternalStorage
     {
-        private static string Folder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "AdminDormeLio");
+        internal static string Folder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "AdminDormeLio");
 
         public void WriteFile(string fileName, string stringToWrite, bool append = false)
         {

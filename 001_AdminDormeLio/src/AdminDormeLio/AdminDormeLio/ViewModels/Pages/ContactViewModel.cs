@@ -44,14 +44,14 @@ namespace AdminDormeLio.ViewModels.Pages
                 });
 
             CallCommand = new Command(
-                () =>
+                async () =>
                 {
                     try
                     {
                         if (Device.RuntimePlatform == Device.Android)
                         {
                             string tel = "tel:" + "123456789";
-                            Launcher.OpenAsync(new Uri(tel));
+                            await Launcher.OpenAsync(new Uri(tel));
                         }
                         else if (Device.RuntimePlatform == Device.iOS)
                         {
