@@ -80,6 +80,12 @@ namespace Scooter.Tests
             Assert.Equal((start.X, start.Y), (map.Viewport.Center.X, map.Viewport.Center.Y));
             Assert.Equal(new[] { "Start", $"{ride.StartTime:g}", "Koniec", $"{ride.EndTime:g}", "Koszt", "5,00 zł", "Koszt za minutę", "0,79 zł" }, Texts(info));
 
+            app.Offline();
+            var offline = new HistoryDetailPage(new HistoryDetailViewModel(ride));
+            Assert.Equal("Spróbuj ponownie za chwilę", await Alert());
+            Assert.False(offline.FindByName<StackLayout>("VehicleInfoWindow").IsVisible);
+            app.Online();
+
             await Ride(1, finish: false);
             var running = new HistoryDetailPage(new HistoryDetailViewModel(new DeviceUsingItem { DeviceUsingLogId = 2 })); // one position yet
             Assert.Equal("Route details have been moved to the archive. Contact the administrator.", await Alert());
@@ -164,6 +170,16 @@ namespace Scooter.Tests
             await Until(() => All<Image>(view).Any(i => i.Source is FileImageSource f && f.File == "bike.png"), "the bike access shows");
             var data = Root.MyAccount.AccountData;
             Assert.Equal(("Ola", "Nowak", "Warszawa", "Prosta", "90010112345", true), (data.FirstName, data.LastName, data.City, data.StreetName, data.Pesel, data.CanRentBikeAndKickScooter));
+
+            app.Offline(); // no connection: each asks to check it
+            Entry(view, "Nowy numer telefonu").Text = "600333444";
+            Entry(view, "Kod").Text = "1234";
+            foreach (var button in new[] { "ZMIEŃ NUMER", "Potwierdź", "ZAPISZ" })
+            {
+                Button(view, button).SendClicked();
+                Assert.StartsWith("Connection refused", await Alert());
+            }
+            app.Online();
         }
 
         private static string Photo(int width, int height)
@@ -268,6 +284,11 @@ namespace Scooter.Tests
             Assert.False(Visible(save));
             Assert.StartsWith(app.Service.BaseUrl + "pay/", Device.OpenedUris.Single().ToString());
 
+            app.Offline();
+            Button(view, "Usuń kartę").SendClicked();
+            await Alert();
+            Assert.True(payment.CurrentCardIsVisible);
+            app.Online();
             Button(view, "Usuń kartę").SendClicked();
             await Until(() => Visible(save), "the card form shows again");
             Assert.DoesNotContain("**** **** **** 1111", Texts(view));

@@ -156,6 +156,15 @@ namespace Scooter.Tests
             await app.Shows<MapPage>();
             await Until(() => Texts(page).Contains("3001"), "3001 is selected");
             Assert.Equal(At(52.222, 21.015), Centre(map));
+
+            // with no connection the map still shows again, and a scan asks to try again
+            app.Offline();
+            await app.Open(MenuPageType.Contact);
+            await app.Open(MenuPageType.Map);
+            Tap(Img((View)page.GetValue(NavigationPage.TitleViewProperty), "qricon.png"));
+            (await app.Shows<ZXingScannerPage>()).RaiseScanResult(new ZXing.Result("https://dormelio.example/v/3002", null, null, ZXing.BarcodeFormat.QR_CODE));
+            Assert.Equal("Spróbuj ponownie za chwilę", await Alert());
+            app.Online();
         }
 
         [Fact]
@@ -227,6 +236,11 @@ namespace Scooter.Tests
             nav.NavigationMenu = host.Navigation;
             await app.Shown.Navigation.PushAsync(host);
 
+            Geolocation.SetFailure(new PermissionException());
+            nav.OnAppearing();
+            Assert.False(nav.IsVisible);
+            Geolocation.SetFailure(null);
+
             Geolocation.SetLocation(new Location(50.06, 19.94));
             nav.OnAppearing();
             await Until(() => !nav.IsVisible, "nothing near Kraków: hidden");
@@ -252,6 +266,11 @@ namespace Scooter.Tests
             Button(nav, "Mapa").SendClicked();
             var map = await app.Shows<MapPage>();
             await Until(() => Texts(map).Contains("1001"), "the map opens at the vehicle shown");
+            var mapDetail = All<DeviceDetail>(map).Single();
+            await Until(() => mapDetail.IsVisible && !Numbers(All<MapView>(map).Single()).Contains("1002"), "the map shows the reservation");
+            Button(mapDetail, "Anuluj").SendClicked();
+            Assert.Equal("Rezerwacja anulowana", await Alert());
+            await Until(() => Numbers(All<MapView>(map).Single()).Contains("1002"), "the map shows 1002 free again");
             await map.Navigation.PopAsync();
 
             Tap(Img(nav, "close.png"));
@@ -278,6 +297,9 @@ namespace Scooter.Tests
             Assert.False(image.IsVisible);
             swipe.SendSwiped(layout, SwipeDirection.Right);
             Assert.True(image.IsVisible);
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            swipe.SendSwiped(layout, SwipeDirection.Left);
+            Assert.True(clock.ElapsedMilliseconds < 1000, "a swipe left does not hold the screen");
         }
     }
 }

@@ -46,16 +46,17 @@ namespace Scooter.Tests
             Device.OpenedUris.Clear();
             Launcher.Opened.Clear();
             Geolocation.SetLocation(null);
+            Geolocation.SetFailure(null);
             CrossMedia.Current.CameraPhoto = CrossMedia.Current.GalleryPhoto = null;
             CrossPermissions.Current.Status = Plugin.Permissions.Abstractions.PermissionStatus.Granted;
             CrossPermissions.Current.Answer = null;
+            Online();
             Start(openAppByDeviceNumber);
         }
 
         // A start of the program on this phone: same service, same stored files.
         public void Start(string openAppByDeviceNumber = null)
         {
-            Environment.SetEnvironmentVariable("SCOOTER_WEBSERVICE_URL", Service.BaseUrl);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataFolder);
             CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("pl-PL");
             CloseEveryPopup();
@@ -77,6 +78,17 @@ namespace Scooter.Tests
         }
 
         public static MainRoot Root => MainRoot.MainRootInstance;
+
+        // The phone loses its connection: no server answers the app's requests, nor those of a new start, until Online().
+        public void Offline() => Connect("http://127.0.0.1:1/");
+
+        public void Online() => Connect(Service.BaseUrl);
+
+        private static void Connect(string url)
+        {
+            Environment.SetEnvironmentVariable("SCOOTER_WEBSERVICE_URL", url);
+            Consts.SetUrl(url, Consts.SecretHash);
+        }
 
         // A user of the service, registered through the client with every consent.
         public static async Task RegisterUser(ScooterClient client, string email = "ola@example.com", string phone = "600700800", string password = "Ola12345")

@@ -80,7 +80,7 @@ namespace Scooter.Tests
         public async Task ANewStartResumesTheStoredStaffSession()
         {
             using var app = new RunningApp();
-            await LogIn(app);
+            await LogIn(app, rememberMe: true);
             var user = Root.CurrentUser;
 
             app.Start();
@@ -88,6 +88,18 @@ namespace Scooter.Tests
             await app.Shows<AdminVehicleDetailsPage>();
             Assert.Equal((user.UserId, user.UserToken), (Root.CurrentUser.UserId, Root.CurrentUser.UserToken));
             Assert.Equal(new[] { "Szczegóły pojazdu" }, app.MenuItems);
+
+            // the session gone, the login remembered: a start with no connection, or one that the service refuses, says so
+            // and stays on the login
+            PermissionHelper.LogoutClean();
+            app.Offline();
+            app.Start();
+            await Alert();
+            Assert.False(Root.IsLoged);
+            app.Online();
+            app.Start();
+            Assert.Equal("Nieprawidłowy login lub hasło", await Alert());
+            Assert.False(Root.IsLoged);
         }
 
         [Fact]

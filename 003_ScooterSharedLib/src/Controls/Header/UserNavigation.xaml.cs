@@ -98,29 +98,35 @@ namespace Scooter.SharedLib.Controls.Header
         }
         private async void ReloadDevice()
         {
-            var location = await Geolocation.GetLocationAsync();
-
-            if(location != null)
+            try
             {
-                MainRoot.MainRootInstance.CurrentPosition = location;
-            }
+                var location = await Geolocation.GetLocationAsync();
 
-            if(MainRoot.MainRootInstance.CurrentPosition != null)
-            {
-                var resp = await MainRoot.MainRootInstance.ScooterClient.GetNearDevice(new GetNearDeviceRequest() { LogedUser= MainRoot.MainRootInstance.CurrentUser,Lat = (decimal)MainRoot.MainRootInstance.CurrentPosition.Latitude,Lon = (decimal)MainRoot.MainRootInstance.CurrentPosition.Longitude });
-                pos = 0;
-                if(resp!= null && resp.DevicesUsingDto !=null && resp.DevicesUsingDto.Count > 0)
+                if(location != null)
                 {
-                    DevicesUsingDto = resp.DevicesUsingDto;
-                    CurrentDeviceUsingDto = DevicesUsingDto[0];
-                    BindingContext = CurrentDeviceUsingDto;
-                    Device.BeginInvokeOnMainThread(() =>
-                    {
-                    });
-                    IsVisible = true;
-                    return;
+                    MainRoot.MainRootInstance.CurrentPosition = location;
                 }
+
+                if(MainRoot.MainRootInstance.CurrentPosition != null)
+                {
+                    var resp = await MainRoot.MainRootInstance.ScooterClient.GetNearDevice(new GetNearDeviceRequest() { LogedUser= MainRoot.MainRootInstance.CurrentUser,Lat = (decimal)MainRoot.MainRootInstance.CurrentPosition.Latitude,Lon = (decimal)MainRoot.MainRootInstance.CurrentPosition.Longitude });
+                    pos = 0;
+                    if(resp!= null && resp.DevicesUsingDto !=null && resp.DevicesUsingDto.Count > 0)
+                    {
+                        DevicesUsingDto = resp.DevicesUsingDto;
+                        CurrentDeviceUsingDto = DevicesUsingDto[0];
+                        BindingContext = CurrentDeviceUsingDto;
+                        Device.BeginInvokeOnMainThread(() =>
+                        {
+                        });
+                        IsVisible = true;
+                        return;
+                    }
                 
+                }
+            }
+            catch (Exception)
+            {
             }
             IsVisible = false;
         }

@@ -139,9 +139,6 @@ namespace Scooter.SharedLib.Views.Pages
                 BackgroundColor = Xamarin.Forms.Color.Transparent,
                 IsVisible = false
             };
-            AbsoluteLayout.SetLayoutBounds(DeviceDetailControl, new Xamarin.Forms.Rectangle(0, 0, 1, 1));
-            AbsoluteLayout.SetLayoutFlags(DeviceDetailControl, AbsoluteLayoutFlags.WidthProportional);
-
             var deviceDetailStack = new StackLayout
             {
                 Orientation = StackOrientation.Vertical,
@@ -151,6 +148,8 @@ namespace Scooter.SharedLib.Views.Pages
                 Margin = new Thickness(0),
                 Children = { DeviceDetailControl }
             };
+            AbsoluteLayout.SetLayoutBounds(deviceDetailStack, new Xamarin.Forms.Rectangle(0, 0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(deviceDetailStack, AbsoluteLayoutFlags.WidthProportional);
 
             // Vehicle information panel.
             VehicleInfoWindowImage = new Image

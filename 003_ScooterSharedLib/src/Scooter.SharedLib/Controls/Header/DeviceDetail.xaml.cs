@@ -109,6 +109,7 @@ namespace Scooter.SharedLib.Controls.Header
         private async Task<int> ButtonLockAction()
         {
             FinishDriveViewModel finishDrive = null;
+            MessagingCenter.Unsubscribe<FinishDriveViewModel, FinishDriveModel>(this, "PopupFinishDriveResponse");
             MessagingCenter.Subscribe<FinishDriveViewModel, FinishDriveModel>(this, "PopupFinishDriveResponse", async (sender, finishDriveModelResponse) =>
             {
                 try
@@ -135,7 +136,7 @@ namespace Scooter.SharedLib.Controls.Header
                         }
                         else
                         {
-                            throw new Exception(AppResourceShared.Header_ContactTheServiceOffice);
+                            await PopupNavigation.Instance.PushAsync(new Views.Popups.AlertPopupPage(new PopupModel(AppResourceShared.Header_ContactTheServiceOffice ?? "")));
                         }
                     }
 
@@ -186,7 +187,7 @@ namespace Scooter.SharedLib.Controls.Header
                     }
                     else
                     {
-                        throw new Exception(AppResourceShared.Header_ContactTheServiceOffice);
+                        await PopupNavigation.Instance.PushAsync(new Views.Popups.AlertPopupPage(new PopupModel(AppResourceShared.Header_ContactTheServiceOffice ?? "")));
                     }
                 }
             }
@@ -334,14 +335,15 @@ namespace Scooter.SharedLib.Controls.Header
             }
             if (this.getMyDeviceResponse.DeviceUsingDto.ReservationTo != null)
             {
+                var reservationTo = this.getMyDeviceResponse.DeviceUsingDto.ReservationTo.Value;
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    var diff = this.getMyDeviceResponse.DeviceUsingDto.ReservationTo.Value - DateTime.UtcNow;
+                    var diff = reservationTo - DateTime.UtcNow;
 
                     if (diff.TotalSeconds > 0)
                     {
                         this.CountDownInfo.Text = AppResourceShared.Header_ReservationsLeft ?? "";
-                        if(diff.Days>1)                        
+                        if(diff.Days>=1)                        
                             this.CountDownValue.Text = diff.ToString("dd\\.hh\\:mm\\:ss");
                         else
                             this.CountDownValue.Text = diff.ToString("hh\\:mm\\:ss");
@@ -355,14 +357,15 @@ namespace Scooter.SharedLib.Controls.Header
             else
                 if (this.getMyDeviceResponse.DeviceUsingDto.StartUsingStamp != null)
             {
+                var startUsingStamp = this.getMyDeviceResponse.DeviceUsingDto.StartUsingStamp.Value;
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    var diff = DateTime.UtcNow - this.getMyDeviceResponse.DeviceUsingDto.StartUsingStamp.Value;
+                    var diff = DateTime.UtcNow - startUsingStamp;
 
                     if (diff.TotalSeconds > 0)
                     {
                         this.CountDownInfo.Text = AppResourceShared.Header_YouUseTheVehicleFrom ?? "";
-                        if (diff.Days > 1)
+                        if (diff.Days >= 1)
                             this.CountDownValue.Text = diff.ToString("dd\\.hh\\:mm\\:ss");
                         else
                             this.CountDownValue.Text = diff.ToString("hh\\:mm\\:ss");
@@ -381,7 +384,14 @@ namespace Scooter.SharedLib.Controls.Header
 
         public async void ReloadDevice()
         {
-            this.getMyDeviceResponse = await MainRoot.MainRootInstance.UpdateCurrentDevice();
+            try
+            {
+                this.getMyDeviceResponse = await MainRoot.MainRootInstance.UpdateCurrentDevice();
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             if (this.getMyDeviceResponse != null && this.getMyDeviceResponse.DeviceUsingDto != null)
             {
@@ -441,11 +451,13 @@ namespace Scooter.SharedLib.Controls.Header
 
         private async void StartAnimationParking()
         {
+            this.isStartAnimation = false;
             this.UsingMode.Text = "Pł. parking";
         }
 
         private async void StartAnimationRide()
         {
+            this.isStartAnimation = false;
             Device.BeginInvokeOnMainThread(async () =>
             {
                 this.UsingMode.Text = AppResourceShared.Header_Ride;

@@ -160,7 +160,7 @@ namespace Scooter.SharedLib.ViewModels.Pages
                 }
                 catch (Exception)
                 {
-
+                    await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new Views.Popups.AlertPopupPage(new Model.Popups.PopupModel(Resources.AppResourceShared.Header_TryAgainInAMinute)));
                 }
 
             return null;

@@ -162,11 +162,18 @@ namespace Scooter.SharedLib.ViewModels.Pages
                     string md5Password = login.GetMd5(PermissionHelper.Strip(LoginModel.Password));
                     if (!string.IsNullOrWhiteSpace(LoginModel.EmailOrPhone))
                     {
-                        LoginResponse response = await MainRoot.MainRootInstance.ScooterClient.LoginByAdmin(LoginModel.EmailOrPhone, md5Password, MainRoot.MainRootInstance.DeviceStruct);
-                        if (response != null)
+                        try
                         {
-                            await GetUser(response);
-                            return;
+                            LoginResponse response = await MainRoot.MainRootInstance.ScooterClient.LoginByAdmin(LoginModel.EmailOrPhone, md5Password, MainRoot.MainRootInstance.DeviceStruct);
+                            if (response != null && await MainRoot.MainRootInstance.CheckResponse(response.ErrorInfo))
+                            {
+                                await GetUser(response);
+                                return;
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            await PopupNavigation.Instance.PushAsync(new AlertPopupPage(new PopupModel(ex.Message)));
                         }
                     }
                 }

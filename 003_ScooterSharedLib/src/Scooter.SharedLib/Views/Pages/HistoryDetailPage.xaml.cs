@@ -7,6 +7,7 @@ using Mapsui.Utilities;
 using Scooter.Repo.WebShared.WebServices.DeviceService.GetUsingHistoryDetails;
 using Scooter.SharedLib.Model.Popups;
 using Scooter.SharedLib.Models.ListViewItems;
+using Scooter.SharedLib.Resources;
 using Scooter.SharedLib.Root;
 using Scooter.SharedLib.ViewModels.Pages;
 using Scooter.SharedLib.Views.Popups;
@@ -47,15 +48,24 @@ namespace Scooter.SharedLib.Views.Pages
             NativeMap = CreateMap();
             mapView.Map = NativeMap;
 
-            var response = await MainRoot.MainRootInstance.ScooterClient.GetUsingHistoryDetails(new GetUsingHistoryDetailsRequest
+            List<Mapsui.Geometries.Point> points;
+            try
             {
-                DeviceUsingId = viewModel.Item.DeviceUsingLogId,
-                LogedUser = MainRoot.MainRootInstance.CurrentUser
-            });
+                var response = await MainRoot.MainRootInstance.ScooterClient.GetUsingHistoryDetails(new GetUsingHistoryDetailsRequest
+                {
+                    DeviceUsingId = viewModel.Item.DeviceUsingLogId,
+                    LogedUser = MainRoot.MainRootInstance.CurrentUser
+                });
 
-            var points = response.Positions
-                .Select(p => SphericalMercator.FromLonLat(Convert.ToDouble(p.Lon.GetValueOrDefault()), Convert.ToDouble(p.Lat.GetValueOrDefault())))
-                .ToList();
+                points = response.Positions
+                    .Select(p => SphericalMercator.FromLonLat(Convert.ToDouble(p.Lon.GetValueOrDefault()), Convert.ToDouble(p.Lat.GetValueOrDefault())))
+                    .ToList();
+            }
+            catch (Exception)
+            {
+                await PopupNavigation.Instance.PushAsync(new AlertPopupPage(new PopupModel(AppResourceShared.Header_TryAgainInAMinute)), true);
+                return;
+            }
 
             if (points.Count < 2)
             {

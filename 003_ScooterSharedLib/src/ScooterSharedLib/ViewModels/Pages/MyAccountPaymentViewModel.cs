@@ -37,10 +37,10 @@ namespace Scooter.SharedLib.ViewModels.Pages
             {
                 decimal x;
                 decimal.TryParse(value, out x);
-                if(_model.PaymentValue != x)
+                if(_model.AccountValue != x)
                 {
-                    _model.PaymentValue = x;
-                    OnPropertyChanged("PaymentValue");
+                    _model.AccountValue = x;
+                    OnPropertyChanged("AccountValue");
                 }
             }
         }
@@ -93,7 +93,7 @@ namespace Scooter.SharedLib.ViewModels.Pages
                 if(_model.Code != value)
                 {
                     _model.Code = value;
-                    OnPropertyChanged("PaymentValue");
+                    OnPropertyChanged("Code");
                 }
             }
         }
@@ -446,10 +446,11 @@ namespace Scooter.SharedLib.ViewModels.Pages
                             // Send request to the webservice
                             PaymentResponse response = await MainRoot.MainRootInstance.ScooterClient.Payment(MainRoot.MainRootInstance.CurrentUser, paymentValue);
 
-                            await MainRoot.MainRootInstance.CheckResponse(response?.ErrorInfo);
+                            if (!await MainRoot.MainRootInstance.CheckResponse(response?.ErrorInfo))
+                                return;
 
                             // Redirect to the payment site
-                            if (!string.IsNullOrWhiteSpace(response.RedirectUrl))
+                            if (!string.IsNullOrWhiteSpace(response?.RedirectUrl))
                             {
                                 // Act
                                 var uri = response.RedirectUrl;
@@ -539,15 +540,22 @@ namespace Scooter.SharedLib.ViewModels.Pages
 
             DeleteCardCommand = new Command(async () => 
             {
-                ErrorInfo response = await MainRoot.MainRootInstance.ScooterClient.RemoveCard(MainRoot.MainRootInstance.CurrentUser);
-                if(await MainRoot.MainRootInstance.CheckResponse(response))
+                try
                 {
-                    CurrentCard = string.Empty;
-                    UseCardInsteadWallet = false;
-                    CardVerificationInProgressIsVisible = false;
-                    OnPropertyChanged("CardVerificationInProgressIsVisible");
-                    ShowAddCardForm = true;
-                    OnPropertyChanged("ShowAddCardForm");
+                    ErrorInfo response = await MainRoot.MainRootInstance.ScooterClient.RemoveCard(MainRoot.MainRootInstance.CurrentUser);
+                    if(await MainRoot.MainRootInstance.CheckResponse(response))
+                    {
+                        CurrentCard = string.Empty;
+                        UseCardInsteadWallet = false;
+                        CardVerificationInProgressIsVisible = false;
+                        OnPropertyChanged("CardVerificationInProgressIsVisible");
+                        ShowAddCardForm = true;
+                        OnPropertyChanged("ShowAddCardForm");
+                    }
+                }
+                catch (Exception ex)
+                {
+                    await PopupNavigation.Instance.PushAsync(new AlertPopupPage(new PopupModel(ex.Message)));
                 }
             });
         }

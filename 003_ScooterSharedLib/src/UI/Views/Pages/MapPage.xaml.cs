@@ -21,6 +21,7 @@ using Scooter.Repo.WebShared.WebServices.Common;
 using ZXing.Net.Mobile.Forms;
 using Position = Mapsui.UI.Forms.Position;
 using Scooter.Repo.WebShared.WebServices.DeviceService;
+using Scooter.Repo.WebShared.WebServices.DeviceService.GetDeviceIdByNumber;
 
 namespace Scooter.SharedLib.Views.Pages
 {
@@ -380,7 +381,14 @@ namespace Scooter.SharedLib.Views.Pages
         {
             base.OnAppearing();
 
-            await _viewModel.TryGetUser();
+            try
+            {
+                await _viewModel.TryGetUser();
+            }
+            catch (Exception)
+            {
+                // ignored
+            }
 
             MainRoot.MainRootInstance.IMapPage = this;
 
@@ -504,7 +512,16 @@ namespace Scooter.SharedLib.Views.Pages
                         number = number.Substring(pos);
                     }
 
-                    var get = await MainRoot.MainRootInstance.ScooterClient.GetDeviceIdByNumber(MainRoot.MainRootInstance.CurrentUser, number);
+                    GetDeviceIdByNumberResponse get;
+                    try
+                    {
+                        get = await MainRoot.MainRootInstance.ScooterClient.GetDeviceIdByNumber(MainRoot.MainRootInstance.CurrentUser, number);
+                    }
+                    catch (Exception)
+                    {
+                        await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new Views.Popups.AlertPopupPage(new Model.Popups.PopupModel(Scooter.SharedLib.Resources.AppResourceShared.MapPage_TryAgaintInAMinute)));
+                        return;
+                    }
 
                     var response = get;
 

@@ -59,6 +59,7 @@ namespace Scooter.SharedLib.Views.Pages
         {
             NavigateToDeviceId = navigateToDeviceId;
             Init();
+            this.DeviceDetailControl.OnStatusChangeEvent = RefreshFromDeviceControl;
 
         }
 
@@ -407,9 +408,11 @@ namespace Scooter.SharedLib.Views.Pages
             }
             catch (FeatureNotEnabledException fneEx)
             {
+                NewCurrentPosition(null);
             }
             catch (PermissionException pEx)
             {
+                NewCurrentPosition(null);
             }
             catch (Exception ex)
             {

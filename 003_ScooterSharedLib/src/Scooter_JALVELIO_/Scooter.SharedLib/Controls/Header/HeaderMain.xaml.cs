@@ -28,7 +28,10 @@ namespace Scooter.SharedLib.Controls.Header {
             this.ToString();
             switch (e.Direction) {
                 case SwipeDirection.Left:
-                    InitContent();
+                    if (thread == null) {
+                        thread = new Thread(InitContent);
+                        thread.Start();
+                    }
                     break;
                 case SwipeDirection.Right: {
                         if (Img1.IsVisible) {
@@ -67,6 +70,7 @@ namespace Scooter.SharedLib.Controls.Header {
             catch (Exception) {
                 
             }
+            thread = null;
         }
 
         private async void InitContentProccess(byte[] img) {
@@ -75,14 +79,14 @@ namespace Scooter.SharedLib.Controls.Header {
 
             await Task.WhenAll(
                 Img1.FadeTo(0, transitionTime, Easing.Linear),
-                Img1.TranslateTo(-displacement, Img1.Y, transitionTime, Easing.CubicInOut));
+                Img1.TranslateTo(-displacement, 0, transitionTime, Easing.CubicInOut));
 
             Img1.Source = ImageSource.FromStream(() => new MemoryStream(img));
             await Img1.TranslateTo(displacement, 0, 0);
 
             await Task.WhenAll(
                Img1.FadeTo(1, transitionTime, Easing.Linear),
-               Img1.TranslateTo(0, Img1.Y, transitionTime, Easing.CubicInOut));
+               Img1.TranslateTo(0, 0, transitionTime, Easing.CubicInOut));
         }
 
         void ScrollView_Scrolled(object sender, ScrolledEventArgs e) { }

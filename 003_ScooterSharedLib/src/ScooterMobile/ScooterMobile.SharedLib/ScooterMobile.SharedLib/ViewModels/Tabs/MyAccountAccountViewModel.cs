@@ -97,15 +97,15 @@ namespace Scooter.SharedLib.ViewModels.Tabs
         public bool LastNameIsShowLabel { get => string.IsNullOrWhiteSpace(LastName) ? false : true; }
         public string PostCode { get => Model.PostCode; set { SetProperty(ref Model.PostCode, value); OnPropertyChanged("PostCodeIsShowLabel"); } }
         public bool PostCodeIsShowLabel { get => string.IsNullOrWhiteSpace(PostCode) ? false : true; }
-        public string City { get => Model.City; set => SetProperty(ref Model.City, value); }
+        public string City { get => Model.City; set { SetProperty(ref Model.City, value); OnPropertyChanged("CityIsShowLabel"); } }
         public bool CityIsShowLabel { get => string.IsNullOrWhiteSpace(City) ? false : true; }
-        public string StreetName { get => Model.StreetName; set => SetProperty(ref Model.StreetName, value); }
+        public string StreetName { get => Model.StreetName; set { SetProperty(ref Model.StreetName, value); OnPropertyChanged("StreetNameIsShowLabel"); } }
         public bool StreetNameIsShowLabel { get => string.IsNullOrWhiteSpace(StreetName) ? false : true; }
-        public string HouseNumber { get => Model.HouseNumber; set => SetProperty(ref Model.HouseNumber, value); }
+        public string HouseNumber { get => Model.HouseNumber; set { SetProperty(ref Model.HouseNumber, value); OnPropertyChanged("HouseNumberIsShowLabel"); } }
         public bool HouseNumberIsShowLabel { get => string.IsNullOrWhiteSpace(HouseNumber) ? false : true; }
-        public string FlatNumber { get => Model.FlatNumber; set => SetProperty(ref Model.FlatNumber, value); }
+        public string FlatNumber { get => Model.FlatNumber; set { SetProperty(ref Model.FlatNumber, value); OnPropertyChanged("FlatNumberIsShowLabel"); } }
         public bool FlatNumberIsShowLabel { get => string.IsNullOrWhiteSpace(FlatNumber) ? false : true; }
-        public string Pesel { get => Model.Pesel; set => SetProperty(ref Model.Pesel, value); }
+        public string Pesel { get => Model.Pesel; set { SetProperty(ref Model.Pesel, value); OnPropertyChanged("PeselIsShowLabel"); } }
         public bool PeselIsShowLabel { get => string.IsNullOrWhiteSpace(Pesel) ? false : true; }
 
         //Flagi dostępu
@@ -179,13 +179,20 @@ namespace Scooter.SharedLib.ViewModels.Tabs
                IsBusy = true;
                if (!string.IsNullOrWhiteSpace(ChangePhoneNumber))
                {
-                   var response = await MainRoot.MainRootInstance.ScooterClient.ChangePhoneNumber(MainRoot.MainRootInstance.CurrentUser,
-                                          ChangePhoneNumber);
-
-                   if (await MainRoot.MainRootInstance.CheckResponse(response, response?.SuccessMessage))
+                   try
                    {
-                       ChangePhoneNumber = string.Empty;
-                       RefreshData();
+                       var response = await MainRoot.MainRootInstance.ScooterClient.ChangePhoneNumber(MainRoot.MainRootInstance.CurrentUser,
+                                              ChangePhoneNumber);
+
+                       if (await MainRoot.MainRootInstance.CheckResponse(response, response?.SuccessMessage))
+                       {
+                           ChangePhoneNumber = string.Empty;
+                           RefreshData();
+                       }
+                   }
+                   catch (Exception ex)
+                   {
+                       await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new AlertPopupPage(new PopupModel(ex.Message)));
                    }
                }
                else
@@ -201,13 +208,20 @@ namespace Scooter.SharedLib.ViewModels.Tabs
                 IsBusy = true;
                 if (!string.IsNullOrWhiteSpace(Pin))
                 {
-                    var response = await MainRoot.MainRootInstance.ScooterClient.ChangePhoneNumberPin(MainRoot.MainRootInstance.CurrentUser,
-                                          Pin);
-
-                    if (await MainRoot.MainRootInstance.CheckResponse(response, null))
+                    try
                     {
-                        Pin = string.Empty;
-                        RefreshData();
+                        var response = await MainRoot.MainRootInstance.ScooterClient.ChangePhoneNumberPin(MainRoot.MainRootInstance.CurrentUser,
+                                              Pin);
+
+                        if (await MainRoot.MainRootInstance.CheckResponse(response, null))
+                        {
+                            Pin = string.Empty;
+                            RefreshData();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new AlertPopupPage(new PopupModel(ex.Message)));
                     }
                 }
                 else
@@ -233,26 +247,33 @@ namespace Scooter.SharedLib.ViewModels.Tabs
                     Pesel = Pesel,
                     PhoneNumber = PhoneNumber
                 };
-                var response = await MainRoot.MainRootInstance.ScooterClient.SaveMyAccount(MainRoot.MainRootInstance.CurrentUser,
-                    accountDataToSave);
-
-                if (!await MainRoot.MainRootInstance.CheckResponse(response, response?.SuccessMessage))
+                try
                 {
-                    IsBusy = false;
-                    return;
+                    var response = await MainRoot.MainRootInstance.ScooterClient.SaveMyAccount(MainRoot.MainRootInstance.CurrentUser,
+                        accountDataToSave);
+
+                    if (!await MainRoot.MainRootInstance.CheckResponse(response, response?.SuccessMessage))
+                    {
+                        IsBusy = false;
+                        return;
+                    }
+
+                    if (await MainRoot.MainRootInstance.GetMyAccount())
+                    {
+
+                        OnPropertyChanged("_canRentBikeAndKickScooter");
+                        OnPropertyChanged("_canRentCarAndScooter");
+                        OnPropertyChanged("BikeAccessImage");
+                        OnPropertyChanged("KickScooterAccessImage");
+                        OnPropertyChanged("CantRentBikeAndKickScooterDesc");
+                        OnPropertyChanged("CantRentCarAndScooterDesc");
+                        OnPropertyChanged("ScooterAccessImage");
+                        OnPropertyChanged("CarAccessImage");
+                    }
                 }
-
-                if (await MainRoot.MainRootInstance.GetMyAccount())
+                catch (Exception ex)
                 {
-
-                    OnPropertyChanged("_canRentBikeAndKickScooter");
-                    OnPropertyChanged("_canRentCarAndScooter");
-                    OnPropertyChanged("BikeAccessImage");
-                    OnPropertyChanged("KickScooterAccessImage");
-                    OnPropertyChanged("CantRentBikeAndKickScooterDesc");
-                    OnPropertyChanged("CantRentCarAndScooterDesc");
-                    OnPropertyChanged("ScooterAccessImage");
-                    OnPropertyChanged("CarAccessImage");
+                    await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new AlertPopupPage(new PopupModel(ex.Message)));
                 }
                 IsBusy = false;
 
@@ -263,7 +284,14 @@ namespace Scooter.SharedLib.ViewModels.Tabs
         private async void RefreshData()
         {
             //odiweżenie danych całej zakładki
-            await MainRoot.MainRootInstance.GetMyAccount();
+            try
+            {
+                await MainRoot.MainRootInstance.GetMyAccount();
+            }
+            catch (Exception)
+            {
+                return;
+            }
             PhoneNumberIsVerificated = MainRoot.MainRootInstance.MyAccount.PhoneNumberIsConfirmed;
             FirstName = MainRoot.MainRootInstance.MyAccount?.AccountData?.FirstName;
             LastName = MainRoot.MainRootInstance.MyAccount?.AccountData?.LastName;
@@ -271,6 +299,7 @@ namespace Scooter.SharedLib.ViewModels.Tabs
             City = MainRoot.MainRootInstance.MyAccount?.AccountData?.City;
             StreetName = MainRoot.MainRootInstance.MyAccount?.AccountData?.StreetName;
             HouseNumber = MainRoot.MainRootInstance.MyAccount?.AccountData?.HouseNumber;
+            FlatNumber = MainRoot.MainRootInstance.MyAccount?.AccountData?.FlatNumber;
             Pesel = MainRoot.MainRootInstance.MyAccount?.AccountData?.Pesel;
             Model.AccountIsConfirmed = MainRoot.MainRootInstance.MyAccount?.AccountData?.AccountIsConfirmed ?? false;
             OnPropertyChanged("AccountIsConfirmed");

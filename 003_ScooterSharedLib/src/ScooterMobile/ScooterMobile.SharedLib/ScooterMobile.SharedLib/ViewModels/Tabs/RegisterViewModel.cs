@@ -321,7 +321,7 @@ namespace Scooter.SharedLib.ViewModels.Tabs
             }
             catch (Exception)
             {
-                //ignore
+                await PopupNavigation.Instance.PushAsync(new AlertPopupPage(new PopupModel(AppResourceShared.Root_NoServerResponseCheckYourInternetConnection)));
             }
         }
     }
