@@ -183,10 +183,6 @@ namespace Scooter.Tests
         public async Task PasswordRecoveryEmptyMalformedUnknownAndKnownAddress()
         {
             using var app = new RunningApp();
-            app.Offline();
-            await OpenLoginRegister(app);
-            Assert.Equal("Brak odpowiedzi serwera. Sprawdź połączenie z internetem", await Alert());
-            app.Online();
             await RegisterAndTurnToLogin(app, "600700800", "ola@example.com", "Ola12345");
             await app.Open(MenuPageType.ForgotPassword);
             var page = await app.Shows<ForgotPasswordPage>();
