@@ -50,8 +50,7 @@ namespace AdminDormeLio.ViewModels.Pages
                     {
                         if (Device.RuntimePlatform == Device.Android)
                         {
-                            string tel = "tel:" + "123456789";
-                            await Launcher.OpenAsync(new Uri(tel));
+                            await Launcher.OpenAsync(new Uri("tel:" + "123456789"));
                         }
                         else if (Device.RuntimePlatform == Device.iOS)
                         {
