@@ -26,7 +26,7 @@ namespace Scooter.Tests
 
             var user = await LogInByClient(_client, "jan@example.com", "Haslo123");
 
-            var vehicle = (await _client.GeAllFreeDevices(user, new DeviceStruct("Android", "test"), null, null)).Devices.First(d => d.ClientId == null);
+            var vehicle = (await _client.GetAllFreeDevices(user, new DeviceStruct("Android", "test"), null, null)).Devices.First(d => d.ClientId == null);
             var reservation = await _client.ReservationDevice(new ReservationDeviceRequest { LogedUser = user, DeviceId = vehicle.Id });
             Assert.Null(reservation.ErrorInfo);
 

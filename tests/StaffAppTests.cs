@@ -128,7 +128,7 @@ namespace Scooter.Tests
         }
 
         private static async Task<string[]> FreeVehicles() =>
-            (await Root.ScooterClient.GeAllFreeDevices(null, Root.DeviceStruct, null, null)).Devices.Select(d => d.DeviceNumber).ToArray();
+            (await Root.ScooterClient.GetAllFreeDevices(null, Root.DeviceStruct, null, null)).Devices.Select(d => d.DeviceNumber).ToArray();
 
         [Fact]
         public async Task StaffEndTheRideOfAUserOnTheVehicle()

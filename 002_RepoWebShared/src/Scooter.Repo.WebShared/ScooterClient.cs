@@ -44,8 +44,7 @@ namespace Scooter.Repo.WebShared
             if (response.IsSuccessStatusCode)
             {
                 string readResult = await response.Content.ReadAsStringAsync();
-                T objRes = JsonConvert.DeserializeObject<T>(readResult);
-                return objRes;
+                return JsonConvert.DeserializeObject<T>(readResult);
             }
             else
             {
@@ -56,73 +55,73 @@ namespace Scooter.Repo.WebShared
 
         public Task<LoginResponse> LoginByAdmin(string email, string md5, DeviceStruct deviceStruct)
         {
-            LoginByAdminRequest m = new LoginByAdminRequest
+            LoginByAdminRequest request = new LoginByAdminRequest
             {
                 UserEmail = email,
                 UserPassHash = md5,
                 DeviceStruct = deviceStruct,
                 SecretHash=Consts.SecretHash
             };
-            return PostAsync<LoginResponse, LoginByAdminRequest>(m, Consts.RestApiLoginByAdminUrl);
+            return PostAsync<LoginResponse, LoginByAdminRequest>(request, Consts.RestApiLoginByAdminUrl);
         }
 
         public Task<AdminGetDeviceInfoResponse> AdminGetDeviceInfo(LogedUser identity,string deviceNumber)
         {
-            AdminGetDeviceInfoRequest m = new AdminGetDeviceInfoRequest
+            AdminGetDeviceInfoRequest request = new AdminGetDeviceInfoRequest
             {
                 Identity = identity,
                 DeviceNumber= deviceNumber
                
             };
-            return PostAsync<AdminGetDeviceInfoResponse, AdminGetDeviceInfoRequest>(m, Consts.RestApiAdminGetDeviceInfoUrl);
+            return PostAsync<AdminGetDeviceInfoResponse, AdminGetDeviceInfoRequest>(request, Consts.RestApiAdminGetDeviceInfoUrl);
         }
 
         public Task<AdminGetDevicesResponse> AdminGetDevices(LogedUser identity)
         {
-            AdminGetDevicesRequest m = new AdminGetDevicesRequest
+            AdminGetDevicesRequest request = new AdminGetDevicesRequest
             {
                 Identity = identity
             };
-            return PostAsync<AdminGetDevicesResponse, AdminGetDevicesRequest>(m, Consts.RestApiAdminGetDevicesUrl);
+            return PostAsync<AdminGetDevicesResponse, AdminGetDevicesRequest>(request, Consts.RestApiAdminGetDevicesUrl);
         }
 
         public Task<AdminStopUsingResponse> AdminStopUsing(LogedUser identity, string deviceNumber)
         {
-            AdminStopUsingRequest m = new AdminStopUsingRequest
+            AdminStopUsingRequest request = new AdminStopUsingRequest
             {
                 Identity = identity,
                 DeviceNumber = deviceNumber
 
             };
-            return PostAsync<AdminStopUsingResponse, AdminStopUsingRequest>(m, Consts.RestApiAdminStopUsingUrl);
+            return PostAsync<AdminStopUsingResponse, AdminStopUsingRequest>(request, Consts.RestApiAdminStopUsingUrl);
         }
 
         public Task<AdminGetUserInfoResponse> AdminGetUserInfo(LogedUser identity, string pesel)
         {
-            AdminGetUserInfoRequest m = new AdminGetUserInfoRequest
+            AdminGetUserInfoRequest request = new AdminGetUserInfoRequest
             {
                 Identity = identity,
                 Pesel = pesel
 
             };
-            return PostAsync<AdminGetUserInfoResponse, AdminGetUserInfoRequest>(m, Consts.RestApiAdminGetUserInfoUrl);
+            return PostAsync<AdminGetUserInfoResponse, AdminGetUserInfoRequest>(request, Consts.RestApiAdminGetUserInfoUrl);
         }
 
 
         public Task<AdminGetRentalSummaryResponse> AdminGetRentalSummary(LogedUser identity, int userId, int deviceId)
         {
-            AdminGetRentalSummaryRequest m = new AdminGetRentalSummaryRequest
+            AdminGetRentalSummaryRequest request = new AdminGetRentalSummaryRequest
             {
                 Identity = identity,
                 UserId = userId,
                 DeviceId = deviceId
             };
-            return PostAsync<AdminGetRentalSummaryResponse, AdminGetRentalSummaryRequest>(m, Consts.RestApiAdminGetRentalSummaryUrl);
+            return PostAsync<AdminGetRentalSummaryResponse, AdminGetRentalSummaryRequest>(request, Consts.RestApiAdminGetRentalSummaryUrl);
         }
 
         public Task<AdminRentDeviceResponse> AdminRentDevice(LogedUser identity, int userId, int deviceId, int packageId, int tourId)
         {
-            AdminRentDeviceRequest m = new AdminRentDeviceRequest
+            AdminRentDeviceRequest request = new AdminRentDeviceRequest
             {
                 Identity = identity,
                 UserId = userId,
@@ -130,29 +129,29 @@ namespace Scooter.Repo.WebShared
                 PackageId = packageId,
                 TourId = tourId
             };
-            return PostAsync<AdminRentDeviceResponse, AdminRentDeviceRequest>(m, Consts.RestApiAdminRentDeviceUrl);
+            return PostAsync<AdminRentDeviceResponse, AdminRentDeviceRequest>(request, Consts.RestApiAdminRentDeviceUrl);
         }
 
 
         public Task<AdminStopServiceResponse> AdminStopService(LogedUser identity, string deviceNumber)
         {
-            AdminStopServiceRequest m = new AdminStopServiceRequest
+            AdminStopServiceRequest request = new AdminStopServiceRequest
             {
                 Identity = identity,
                 DeviceNumber= deviceNumber
             };
-            return PostAsync<AdminStopServiceResponse, AdminStopServiceRequest>(m, Consts.RestApiAdminStopServiceUrl);
+            return PostAsync<AdminStopServiceResponse, AdminStopServiceRequest>(request, Consts.RestApiAdminStopServiceUrl);
         }
 
 
         public Task<AdminStartServiceResponse> AdminStartService(LogedUser identity, string deviceNumber)
         {
-            AdminStartServiceRequest m = new AdminStartServiceRequest
+            AdminStartServiceRequest request = new AdminStartServiceRequest
             {
                 Identity = identity,
                 DeviceNumber = deviceNumber
             };
-            return PostAsync<AdminStartServiceResponse, AdminStartServiceRequest>(m, Consts.RestApiAdminStartServiceUrl);
+            return PostAsync<AdminStartServiceResponse, AdminStartServiceRequest>(request, Consts.RestApiAdminStartServiceUrl);
         }
 
         public Task<AdminSaveUserInfoResponse> AdminSaveUserInfo(AdminSaveUserInfoRequest request)
@@ -164,63 +163,63 @@ namespace Scooter.Repo.WebShared
 
         public Task<LoginResponse> LoginByEmailOrPhone(string emailOrPhone, string md5, DeviceStruct deviceStruct)
         {
-            LoginByEmailOrPhoneRequest m = new LoginByEmailOrPhoneRequest
+            LoginByEmailOrPhoneRequest request = new LoginByEmailOrPhoneRequest
             {
                 UserEmailOrPhone = emailOrPhone,
                 UserPassHash = md5,
                 DeviceStruct = deviceStruct,
                 SecretHash = Consts.SecretHash
             };
-            return PostAsync<LoginResponse, LoginByEmailOrPhoneRequest>(m, Consts.RestApiLoginByEmailOrPhoneUrl);
+            return PostAsync<LoginResponse, LoginByEmailOrPhoneRequest>(request, Consts.RestApiLoginByEmailOrPhoneUrl);
         }
 
 
-        public Task<LoginResponse> LoginByEmail(string UserEmail, string PasswordHash, DeviceStruct deviceStruct)
+        public Task<LoginResponse> LoginByEmail(string userEmail, string passwordHash, DeviceStruct deviceStruct)
         {
-            LoginByEmailRequest m = new LoginByEmailRequest
+            LoginByEmailRequest request = new LoginByEmailRequest
             {
-                UserEmail = UserEmail,
-                UserPassHash = PasswordHash,
+                UserEmail = userEmail,
+                UserPassHash = passwordHash,
                 DeviceStruct = deviceStruct,
                 SecretHash = Consts.SecretHash
             };
-            return PostAsync<LoginResponse, LoginByEmailRequest>(m, Consts.RestApiLoginByEmailUrl);
+            return PostAsync<LoginResponse, LoginByEmailRequest>(request, Consts.RestApiLoginByEmailUrl);
         }
 
 
-        public Task<LoginResponse> LoginByPhone(string userPhoneNumber, string PasswordHash, DeviceStruct deviceStruct)
+        public Task<LoginResponse> LoginByPhone(string userPhoneNumber, string passwordHash, DeviceStruct deviceStruct)
         {
-            LoginByPhoneNumberRequest m = new LoginByPhoneNumberRequest
+            LoginByPhoneNumberRequest request = new LoginByPhoneNumberRequest
             {
                 UserPhoneNumber = userPhoneNumber,
-                UserPassHash = PasswordHash,
+                UserPassHash = passwordHash,
                 DeviceStruct = deviceStruct,
                 SecretHash = Consts.SecretHash
             };
-            return PostAsync<LoginResponse, LoginByPhoneNumberRequest>(m, Consts.RestApiLoginByPhoneNumberUrl);
+            return PostAsync<LoginResponse, LoginByPhoneNumberRequest>(request, Consts.RestApiLoginByPhoneNumberUrl);
         }
 
         public Task<LoginResponse> LoginByGoogle(string googleUserToken, DeviceStruct deviceStruct)
         {
-            LoginByGoogleRequest m = new LoginByGoogleRequest
+            LoginByGoogleRequest request = new LoginByGoogleRequest
             {
                 UserGoogleToken = googleUserToken,
                 DeviceStruct = deviceStruct,
                 SecretHash = Consts.SecretHash
             };
-            return PostAsync<LoginResponse, LoginByGoogleRequest>(m, Consts.RestApiLoginByGoogleUrl);
+            return PostAsync<LoginResponse, LoginByGoogleRequest>(request, Consts.RestApiLoginByGoogleUrl);
         }
 
         public Task<LoginResponse> LoginByFacebook(string facebookAccesToken, string facebookId, DeviceStruct deviceStruct)
         {
-            LoginByFacebookRequest m = new LoginByFacebookRequest
+            LoginByFacebookRequest request = new LoginByFacebookRequest
             {
                 FacebookAccesToken = facebookAccesToken,
                 FacebookId=facebookId,
                 DeviceStruct = deviceStruct,
                 SecretHash = Consts.SecretHash
             };
-            return PostAsync<LoginResponse, LoginByFacebookRequest>(m, Consts.RestApiLoginByFacebookUrl);
+            return PostAsync<LoginResponse, LoginByFacebookRequest>(request, Consts.RestApiLoginByFacebookUrl);
         }
 
         public Task<ErrorInfo> RegisterUser(RegisterUserRequest request)
@@ -230,12 +229,12 @@ namespace Scooter.Repo.WebShared
 
         public Task<ErrorInfo> RecoverPassword(LogedUser logedUser, string emailAdress)
         {
-            RecoverPasswordRequest m = new RecoverPasswordRequest
+            RecoverPasswordRequest request = new RecoverPasswordRequest
             {
                 LogedUser = logedUser,
                 Email = emailAdress
             };
-            return PostAsync<ErrorInfo, RecoverPasswordRequest>(m, Consts.RestApiRecoverPasswordUrl);
+            return PostAsync<ErrorInfo, RecoverPasswordRequest>(request, Consts.RestApiRecoverPasswordUrl);
         }
         public Task<GetAdvertismentResponse> GetAdvertisment(LogedUser logedUser)
         {
@@ -245,9 +244,9 @@ namespace Scooter.Repo.WebShared
         {
             return PostAsync<GetRegistrationCheckBoxesResponse, LogedUser>(logedUser, Consts.RestApiGetRegistrationCheckBoxesUrl);
         }
-        public Task<GetAllFreeDevicesResponse> GeAllFreeDevices(LogedUser logedUser,DeviceStruct deviceStruct, decimal? lat, decimal? lon)
+        public Task<GetAllFreeDevicesResponse> GetAllFreeDevices(LogedUser logedUser,DeviceStruct deviceStruct, decimal? lat, decimal? lon)
         {
-            GetAllFreeDevicesRequest m = new GetAllFreeDevicesRequest
+            GetAllFreeDevicesRequest request = new GetAllFreeDevicesRequest
             {
                 LogedUser = logedUser,
                 DeviceStruct = deviceStruct,
@@ -255,7 +254,7 @@ namespace Scooter.Repo.WebShared
                 Lat=lat,
                 Lon=lon
             };
-            return PostAsync<GetAllFreeDevicesResponse, GetAllFreeDevicesRequest>(m, Consts.RestApiGetAllFreeDevicesUrl);
+            return PostAsync<GetAllFreeDevicesResponse, GetAllFreeDevicesRequest>(request, Consts.RestApiGetAllFreeDevicesUrl);
         }
         public Task<GetAreasResponse> GetAreas(GetAreasRequest request)
         {
@@ -274,45 +273,45 @@ namespace Scooter.Repo.WebShared
 
         public Task<ErrorInfo> ChangePhoneNumber(LogedUser logedUser, string newPhoneNumber)
         {
-            ChangePhoneNumberRequest m = new ChangePhoneNumberRequest
+            ChangePhoneNumberRequest request = new ChangePhoneNumberRequest
             {
                  LogedUser = logedUser,
                  NewPhoneNumber = newPhoneNumber
             };
-            return PostAsync<ErrorInfo, ChangePhoneNumberRequest>(m, Consts.RestApiChangePhoneNumberUrl);
+            return PostAsync<ErrorInfo, ChangePhoneNumberRequest>(request, Consts.RestApiChangePhoneNumberUrl);
         }
 
 
         public Task<ErrorInfo> ChangePhoneNumberPin(LogedUser logedUser, string pin)
         {
-            ChangePhoneNumberPinRequest m = new ChangePhoneNumberPinRequest
+            ChangePhoneNumberPinRequest request = new ChangePhoneNumberPinRequest
             {
                 LogedUser = logedUser,
                 Pin = pin
             };
-            return PostAsync<ErrorInfo, ChangePhoneNumberPinRequest>(m, Consts.RestApiChangePhoneNumberPinUrl);
+            return PostAsync<ErrorInfo, ChangePhoneNumberPinRequest>(request, Consts.RestApiChangePhoneNumberPinUrl);
         }
 
         public Task<ErrorInfo> SaveMyAccount(LogedUser logedUser, MyAccountData accountDataToSave)
         {
-            SaveMyAccountRequest m = new SaveMyAccountRequest
+            SaveMyAccountRequest request = new SaveMyAccountRequest
             {
                 LogedUser = logedUser,
                  AccountData= accountDataToSave
             };
-            return PostAsync<ErrorInfo, SaveMyAccountRequest>(m, Consts.RestApiSaveMyAccountUrl);
+            return PostAsync<ErrorInfo, SaveMyAccountRequest>(request, Consts.RestApiSaveMyAccountUrl);
         }
 
 
         public Task<ErrorInfo> AddFilesAccount(LogedUser logedUser, string firstFile,string secondFile)
         {
-            AddFilesRequest m = new AddFilesRequest
+            AddFilesRequest request = new AddFilesRequest
             {
                 LogedUser = logedUser,
                 DocumentBase64picture = firstFile,
                 DocumentBase64pictureReverse=secondFile
             };
-            return PostAsync<ErrorInfo, AddFilesRequest>(m, Consts.RestApiAddFilesUrl);
+            return PostAsync<ErrorInfo, AddFilesRequest>(request, Consts.RestApiAddFilesUrl);
         }
 
 
@@ -334,40 +333,40 @@ namespace Scooter.Repo.WebShared
 
         public Task<ErrorInfo> ConnectToGoogle(LogedUser logedUser, string userGoogleId)
         {
-            ConnectToGoogleRequest m = new ConnectToGoogleRequest
+            ConnectToGoogleRequest request = new ConnectToGoogleRequest
             {
                 LogedUser = logedUser,
                 UserGoogleId = userGoogleId
             };
-            return PostAsync<ErrorInfo, ConnectToGoogleRequest>(m, Consts.RestApiConnectToGoogleUrl);
+            return PostAsync<ErrorInfo, ConnectToGoogleRequest>(request, Consts.RestApiConnectToGoogleUrl);
         }
         public Task<ErrorInfo> ConnectToFacebook(LogedUser logedUser, string accessToken)
         {
-            ConnectToFacebookRequest m = new ConnectToFacebookRequest
+            ConnectToFacebookRequest request = new ConnectToFacebookRequest
             {
                 LogedUser = logedUser,
                 AccessToken = accessToken
             };
-            return PostAsync<ErrorInfo, ConnectToFacebookRequest>(m, Consts.RestApiConnectToFacebookUrl);
+            return PostAsync<ErrorInfo, ConnectToFacebookRequest>(request, Consts.RestApiConnectToFacebookUrl);
         }
 
         public Task<PaymentResponse> Payment(LogedUser logedUser, decimal value)
         {
-            PaymentRequest m = new PaymentRequest
+            PaymentRequest request = new PaymentRequest
             {
                 LogedUser = logedUser,
                 Value = value
             };
-            return PostAsync<PaymentResponse, PaymentRequest>(m, Consts.RestApiPaymentUrl);
+            return PostAsync<PaymentResponse, PaymentRequest>(request, Consts.RestApiPaymentUrl);
         }
         public Task<ErrorInfo> UsePromotionCode(LogedUser logedUser, string code)
         {
-            UsePromotionCodeRequest m = new UsePromotionCodeRequest
+            UsePromotionCodeRequest request = new UsePromotionCodeRequest
             {
                 LogedUser = logedUser,
                 Code = code
             };
-            return PostAsync<ErrorInfo, UsePromotionCodeRequest>(m, Consts.RestApiUsePromotionCodeUrl);
+            return PostAsync<ErrorInfo, UsePromotionCodeRequest>(request, Consts.RestApiUsePromotionCodeUrl);
         }
 
 
@@ -397,12 +396,12 @@ namespace Scooter.Repo.WebShared
 
         public Task<ErrorInfo> SaveConsents(LogedUser logedUser, List<int> regulationList)
         {
-            SaveConsentsRequest m = new SaveConsentsRequest
+            SaveConsentsRequest request = new SaveConsentsRequest
             {
                 LogedUser = logedUser,
                 RegulationList = regulationList
             };
-            return PostAsync<ErrorInfo, SaveConsentsRequest>(m, Consts.RestApiSaveConsentsUrl);
+            return PostAsync<ErrorInfo, SaveConsentsRequest>(request, Consts.RestApiSaveConsentsUrl);
         }
 
 
@@ -492,12 +491,12 @@ namespace Scooter.Repo.WebShared
 
         public Task<GetDeviceIdByNumberResponse> GetDeviceIdByNumber(LogedUser logedUser, string deviceNumber)
         {
-            GetDeviceIdByNumberRequest m = new GetDeviceIdByNumberRequest
+            GetDeviceIdByNumberRequest request = new GetDeviceIdByNumberRequest
             {
                 LogedUser=logedUser,
                 DeviceNumber=deviceNumber
             };
-            return PostAsync<GetDeviceIdByNumberResponse, GetDeviceIdByNumberRequest>(m, Consts.RestApiGetDeviceIdByNumberUrl);
+            return PostAsync<GetDeviceIdByNumberResponse, GetDeviceIdByNumberRequest>(request, Consts.RestApiGetDeviceIdByNumberUrl);
         }
 
         public Task<GetSubscriptionsResponse> GetSubscriptions(LogedUser request)

@@ -41,7 +41,7 @@ namespace Scooter.SharedLib.Views.Pages
                     lon = Convert.ToDecimal(loc.Longitude);
                 }
 
-                var devices = await MainRoot.MainRootInstance.ScooterClient.GeAllFreeDevices(MainRoot.MainRootInstance.CurrentUser,
+                var devices = await MainRoot.MainRootInstance.ScooterClient.GetAllFreeDevices(MainRoot.MainRootInstance.CurrentUser,
                         MainRoot.MainRootInstance.DeviceStruct, lat, lon);
 
                 featuresPosition = new Features();
