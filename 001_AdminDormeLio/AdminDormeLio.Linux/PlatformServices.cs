@@ -42,9 +42,9 @@ namespace AdminDormeLio.Linux
         // and stored anew under the install's key at the next login that remembers it.
         private static readonly byte[] FormerKey = SHA256.HashData(Encoding.UTF8.GetBytes("AdminDormeLio.RememberedLogin"));
 
-        public string GetMd5(string passord)
+        public string GetMd5(string password)
         {
-            return Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(passord ?? string.Empty))).ToLowerInvariant();
+            return Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(password ?? string.Empty))).ToLowerInvariant();
         }
 
         public string Crypt(string text)

@@ -35,7 +35,7 @@ namespace Scooter.SharedLib.Controls.Header
             this.InitializeComponent();
             this.timer = new Timer();
             this.timer.Interval = 1000;
-            this.timer.Elapsed += this.t_Tick;
+            this.timer.Elapsed += this.Timer_Elapsed;
 
 
             this.ButtonReservation.OnClickEvent = this.ButtonReservationAction;
@@ -80,7 +80,7 @@ namespace Scooter.SharedLib.Controls.Header
             this.ButtonParking.EnableClick();
         }
 
-        private void SetVisableButton(Repo.WebShared.WebServices.Common.DeviceUsingDto deviceUsingDto)
+        private void SetVisibleButtons(Repo.WebShared.WebServices.Common.DeviceUsingDto deviceUsingDto)
         {
             this.ButtonCancelReservation.IsVisible = false;
             this.ButtonDetail.IsVisible = false;
@@ -108,7 +108,6 @@ namespace Scooter.SharedLib.Controls.Header
 
         private async Task<int> ButtonLockAction()
         {
-            FinishDriveViewModel finishDrive = null;
             MessagingCenter.Unsubscribe<FinishDriveViewModel, FinishDriveModel>(this, "PopupFinishDriveResponse");
             MessagingCenter.Subscribe<FinishDriveViewModel, FinishDriveModel>(this, "PopupFinishDriveResponse", async (sender, finishDriveModelResponse) =>
             {
@@ -152,7 +151,7 @@ namespace Scooter.SharedLib.Controls.Header
                     this.EnableButtons();
                     MessagingCenter.Unsubscribe<FinishDriveViewModel, FinishDriveModel>(this, "PopupFinishDriveResponse");
                 }
-            }, finishDrive);
+            });
 
 
             if (this.getMyDeviceResponse.DeviceUsingDto.DeviceTypeId != null &&
@@ -204,11 +203,11 @@ namespace Scooter.SharedLib.Controls.Header
         {
             if (this.getMyDeviceResponse.DeviceUsingDto.UsingMode == "Parking")
             {
-                await this.UnlocDeviceParking();
+                await this.UnlockDeviceParking();
             }
             else
             {
-                await this.UnlocDeviceNornal();
+                await this.UnlockDeviceNormal();
             }
             this.ReloadDevice();
             CallOnStatusChange();
@@ -219,7 +218,7 @@ namespace Scooter.SharedLib.Controls.Header
         {
         }
 
-        private async Task<int> UnlocDeviceNornal()
+        private async Task<int> UnlockDeviceNormal()
         {
             try
             {
@@ -242,7 +241,7 @@ namespace Scooter.SharedLib.Controls.Header
             return -1;
         }
 
-        private async Task<int> UnlocDeviceParking()
+        private async Task<int> UnlockDeviceParking()
         {
             try
             {
@@ -321,7 +320,7 @@ namespace Scooter.SharedLib.Controls.Header
             return 0;
         }
 
-        private void t_Tick(object sender, EventArgs e)
+        private void Timer_Elapsed(object sender, EventArgs e)
         {
             if (this.getMyDeviceResponse == null)
             {
@@ -402,7 +401,7 @@ namespace Scooter.SharedLib.Controls.Header
 
                 this.IsVisible = true;
                 this.timer.Start();
-                this.t_Tick(null, null);
+                this.Timer_Elapsed(null, null);
             }
             else
             {
@@ -413,7 +412,7 @@ namespace Scooter.SharedLib.Controls.Header
 
         private void SetValues(Repo.WebShared.WebServices.Common.DeviceUsingDto deviceUsingDto)
         {
-            this.SetVisableButton(deviceUsingDto);
+            this.SetVisibleButtons(deviceUsingDto);
 
             switch (deviceUsingDto.UsingMode)
             {

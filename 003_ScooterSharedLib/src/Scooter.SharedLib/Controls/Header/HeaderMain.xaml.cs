@@ -34,12 +34,12 @@ namespace Scooter.SharedLib.Controls.Header {
                     }
                     break;
                 case SwipeDirection.Right: {
-                        if (Img1.IsVisible) {
-                            await Img1.ScaleTo(0, 2000);
+                        if (AdvertImage.IsVisible) {
+                            await AdvertImage.ScaleTo(0, 2000);
                         }
-                        Img1.IsVisible = !Img1.IsVisible;
-                        if (Img1.IsVisible) {
-                            await Img1.ScaleTo(1, 2000);
+                        AdvertImage.IsVisible = !AdvertImage.IsVisible;
+                        if (AdvertImage.IsVisible) {
+                            await AdvertImage.ScaleTo(1, 2000);
                         }
 
                         break;
@@ -57,12 +57,11 @@ namespace Scooter.SharedLib.Controls.Header {
                 for (int x = 0; x < 15; x++) {
                     GetAdvertismentResponse result = await MainRoot.MainRootInstance.ScooterClient.GetAdvertisment(MainRoot.MainRootInstance.CurrentUser);
                     if (result != null && result.AdvertismentResponse != null) {
-                        string bs64 = result.AdvertismentResponse.Image;
-                        byte[] img = Convert.FromBase64String(bs64);
-                        Device.BeginInvokeOnMainThread((Action)(() =>
+                        byte[] img = Convert.FromBase64String(result.AdvertismentResponse.Image);
+                        Device.BeginInvokeOnMainThread(() =>
                         {
-                            InitContentProccess(img);
-                        }));
+                            ShowAdvertisement(img);
+                        });
                     }
                     Thread.Sleep(10000);
                 }
@@ -73,20 +72,20 @@ namespace Scooter.SharedLib.Controls.Header {
             thread = null;
         }
 
-        private async void InitContentProccess(byte[] img) {
+        private async void ShowAdvertisement(byte[] image) {
             var transitionTime = 600u;
-            var displacement = Img1.Width;
+            var displacement = AdvertImage.Width;
 
             await Task.WhenAll(
-                Img1.FadeTo(0, transitionTime, Easing.Linear),
-                Img1.TranslateTo(-displacement, 0, transitionTime, Easing.CubicInOut));
+                AdvertImage.FadeTo(0, transitionTime, Easing.Linear),
+                AdvertImage.TranslateTo(-displacement, 0, transitionTime, Easing.CubicInOut));
 
-            Img1.Source = ImageSource.FromStream(() => new MemoryStream(img));
-            await Img1.TranslateTo(displacement, 0, 0);
+            AdvertImage.Source = ImageSource.FromStream(() => new MemoryStream(image));
+            await AdvertImage.TranslateTo(displacement, 0, 0);
 
             await Task.WhenAll(
-               Img1.FadeTo(1, transitionTime, Easing.Linear),
-               Img1.TranslateTo(0, 0, transitionTime, Easing.CubicInOut));
+               AdvertImage.FadeTo(1, transitionTime, Easing.Linear),
+               AdvertImage.TranslateTo(0, 0, transitionTime, Easing.CubicInOut));
         }
 
         void ScrollView_Scrolled(object sender, ScrolledEventArgs e) { }

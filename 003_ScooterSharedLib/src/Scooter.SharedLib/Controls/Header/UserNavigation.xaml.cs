@@ -130,7 +130,7 @@ namespace Scooter.SharedLib.Controls.Header
             }
             IsVisible = false;
         }
-        private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        private void CloseImage_Tapped(object sender, EventArgs e)
         {
             IsVisible = false;
         }

@@ -64,7 +64,7 @@ namespace Scooter.SharedLib.ViewModels.Pages
             OnPropertyChanged("EmailAdressErrorText");
             OnPropertyChanged("EmailAdressIsError");
 
-            var results = _validator.Validate((object)EmailAdress);
+            var results = _validator.Validate(EmailAdress);
             foreach (var f in results.Errors)
             {
                 switch (f.PropertyName)

@@ -48,15 +48,15 @@ namespace Scooter.SharedLib.ViewModels.Pages
                 }
                 else
                 {
-                    var LoginModel = PermissionHelper.GetLogin();
-                    if (LoginModel != null)
+                    var savedLogin = PermissionHelper.GetLogin();
+                    if (savedLogin != null)
                     {
                         ILogin login = DependencyService.Get<ILogin>();
-                        var md5 = login.GetMd5(PermissionHelper.Strip(LoginModel.Password));
+                        var md5 = login.GetMd5(PermissionHelper.Strip(savedLogin.Password));
 
-                        if (!String.IsNullOrWhiteSpace(LoginModel.EmailOrPhone))
+                        if (!String.IsNullOrWhiteSpace(savedLogin.EmailOrPhone))
                         {
-                            var response = await MainRoot.MainRootInstance.ScooterClient.LoginByPhone(LoginModel.EmailOrPhone,
+                            var response = await MainRoot.MainRootInstance.ScooterClient.LoginByPhone(savedLogin.EmailOrPhone,
                                 md5,
                                 MainRoot.MainRootInstance.DeviceStruct);
 

@@ -155,16 +155,16 @@ namespace Scooter.SharedLib.ViewModels.Pages
             else
             {
                 //login by admin from login screen
-                PermissionLoginToStoreModel LoginModel = PermissionHelper.GetLogin();
-                if (LoginModel != null)
+                PermissionLoginToStoreModel savedLogin = PermissionHelper.GetLogin();
+                if (savedLogin != null)
                 {
                     ILogin login = DependencyService.Get<ILogin>();
-                    string md5Password = login.GetMd5(PermissionHelper.Strip(LoginModel.Password));
-                    if (!string.IsNullOrWhiteSpace(LoginModel.EmailOrPhone))
+                    string md5Password = login.GetMd5(PermissionHelper.Strip(savedLogin.Password));
+                    if (!string.IsNullOrWhiteSpace(savedLogin.EmailOrPhone))
                     {
                         try
                         {
-                            LoginResponse response = await MainRoot.MainRootInstance.ScooterClient.LoginByAdmin(LoginModel.EmailOrPhone, md5Password, MainRoot.MainRootInstance.DeviceStruct);
+                            LoginResponse response = await MainRoot.MainRootInstance.ScooterClient.LoginByAdmin(savedLogin.EmailOrPhone, md5Password, MainRoot.MainRootInstance.DeviceStruct);
                             if (response != null && await MainRoot.MainRootInstance.CheckResponse(response.ErrorInfo))
                             {
                                 await GetUser(response);
@@ -329,12 +329,12 @@ namespace Scooter.SharedLib.ViewModels.Pages
         {
             try
             {
-                PermissionLoginToStoreModel loginToStroreModel = new PermissionLoginToStoreModel
+                PermissionLoginToStoreModel loginToStoreModel = new PermissionLoginToStoreModel
                 {
                     EmailOrPhone = Email,
                     Password = Password
                 };
-                PermissionHelper.SaveLogin(loginToStroreModel);
+                PermissionHelper.SaveLogin(loginToStoreModel);
             }
             catch (Exception e)
             {

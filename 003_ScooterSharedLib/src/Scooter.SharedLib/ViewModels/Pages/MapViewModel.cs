@@ -58,14 +58,14 @@ namespace Scooter.SharedLib.ViewModels.Pages
             else
             {
                 //login by user name
-                PermissionLoginToStoreModel LoginModel = PermissionHelper.GetLogin();
-                if (LoginModel != null)
+                PermissionLoginToStoreModel savedLogin = PermissionHelper.GetLogin();
+                if (savedLogin != null)
                 {
                     ILogin login = DependencyService.Get<ILogin>();
-                    string md5Password = login.GetMd5(PermissionHelper.Strip(LoginModel.Password));
-                    if (!string.IsNullOrWhiteSpace(LoginModel.EmailOrPhone))
+                    string md5Password = login.GetMd5(PermissionHelper.Strip(savedLogin.Password));
+                    if (!string.IsNullOrWhiteSpace(savedLogin.EmailOrPhone))
                     {
-                        LoginResponse response = await MainRoot.MainRootInstance.ScooterClient.LoginByPhone(LoginModel.EmailOrPhone, md5Password, MainRoot.MainRootInstance.DeviceStruct);
+                        LoginResponse response = await MainRoot.MainRootInstance.ScooterClient.LoginByPhone(savedLogin.EmailOrPhone, md5Password, MainRoot.MainRootInstance.DeviceStruct);
                         if (response != null)
                         {
                             await GetUser(response);

@@ -192,13 +192,6 @@ namespace Scooter.SharedLib.ViewModels.Pages
                             throw new Exception("Musisz wybrać plik");
                         }
 
-                        AddFilesRequest request = new AddFilesRequest
-                        {
-                            LogedUser = MainRoot.MainRootInstance.CurrentUser,
-                            DocumentBase64picture = _model.FirstSideDocumentImageBase64,
-                            DocumentBase64pictureReverse = _model.SecondSideDocumentImageBase64
-                        };
-
                         ErrorInfo response = await MainRoot.MainRootInstance.ScooterClient.AddFilesAccount(
                             MainRoot.MainRootInstance.CurrentUser,
                             _model.FirstSideDocumentImageBase64,

@@ -24,7 +24,7 @@ namespace Scooter.SharedLib.ViewModels.Pages
         PaymentValidator _validator;
         #endregion
 
-        #region - Publiciprperties - 
+        #region - Public properties - 
 
         // Account Value
         public string AccountValue

@@ -29,7 +29,7 @@ namespace Scooter.SharedLib.ViewModels.Pages
             Navigation = navigation;
         }
 
-        public async void ExecuteLoadItemsCommand()
+        public async void LoadItems()
         {
             if (IsBusy)
                 return;

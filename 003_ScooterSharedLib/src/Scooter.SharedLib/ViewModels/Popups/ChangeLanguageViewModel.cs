@@ -22,13 +22,12 @@ namespace Scooter.SharedLib.ViewModels.Popups
             //zmiana jezyka
             SelectLanguage = new Command<string>(language =>
             {
-                CultureInfo GetCulture = new CultureInfo(language);
-                AppResourceShared.Culture = GetCulture;
+                CultureInfo culture = new CultureInfo(language);
+                AppResourceShared.Culture = culture;
 
-                ILocalize GetLocalize = DependencyService.Get<ILocalize>();
-                GetLocalize.SetLocale(GetCulture);
+                DependencyService.Get<ILocalize>().SetLocale(culture);
                 //zapisanie culture w storage
-                PermissionHelper.SaveUserCulture(GetCulture.Name);
+                PermissionHelper.SaveUserCulture(culture.Name);
 
                 PopupNavigation.Instance.PopAsync();
 

@@ -87,7 +87,7 @@ namespace Scooter.SharedLib.ViewModels.Popups
             }
         }
 
-        public ICommand CheckPutDownHalmetCommand { get; private set; }
+        public ICommand CheckPutDownHelmetCommand { get; private set; }
         public ICommand CheckVehicleIsDamagedCommand { get; private set; }
         public ICommand SendAndCloseCommand { get; private set; }
 
@@ -97,7 +97,7 @@ namespace Scooter.SharedLib.ViewModels.Popups
 
             PutDownHelmetIsRequired = HasHelmet;
 
-            CheckPutDownHalmetCommand = new Command(() =>
+            CheckPutDownHelmetCommand = new Command(() =>
             {
                 PutDownHelmet = !PutDownHelmet;
             });

@@ -74,13 +74,11 @@ namespace Scooter.SharedLib.Views.Pages
                 return;
             }
 
-            var traceLayer = GenerateTraceLayer(points);
-
-            NativeMap.Layers.Add(traceLayer);
+            NativeMap.Layers.Add(GenerateTraceLayer(points));
 
             mapView.Navigator.NavigateTo(new BoundingBox(points), ScaleMethod.Fit);
 
-            ((VisualElement)VehicleInfoWindow).IsVisible = true;
+            VehicleInfoWindow.IsVisible = true;
 
             NewCurrentPosition();
 
@@ -98,12 +96,11 @@ namespace Scooter.SharedLib.Views.Pages
 
         private Features GetTraceFeatures(List<Mapsui.Geometries.Point> points)
         {
-            var ep = new LineString(points);
-            var features = new Features
+            return new Features
             {
                 new Feature()
                 {
-                    Geometry = ep,
+                    Geometry = new LineString(points),
                     Styles = new List<IStyle>
                     {
                         new SymbolStyle()
@@ -149,8 +146,6 @@ namespace Scooter.SharedLib.Views.Pages
                     }
                 }
             };
-
-            return features;
         }
 
         public Map CreateMap()
@@ -195,8 +190,6 @@ namespace Scooter.SharedLib.Views.Pages
                     {
                         location = new Location(52.229700d, 21.012200d);
                     }
-
-                    var myPoint = SphericalMercator.FromLonLat(location.Longitude, location.Latitude);
 
                     mapView.MyLocationLayer.UpdateMyLocation(new Mapsui.UI.Forms.Position(location.Latitude, location.Longitude), true);
                     mapView.MyLocationLayer.DataHasChanged();

@@ -78,7 +78,7 @@ namespace Scooter.SharedLib.Views.Pages
 
             // Navigation bar.
             var qrTap = new TapGestureRecognizer();
-            qrTap.Tapped += TapGestureRecognizer_Tapped;
+            qrTap.Tapped += QrImage_Tapped;
             var qrImage = new Image
             {
                 Margin = new Thickness(10, 0, 0, 0),
@@ -374,7 +374,7 @@ namespace Scooter.SharedLib.Views.Pages
             };
 
             var mapNavigationTap = new TapGestureRecognizer();
-            mapNavigationTap.Tapped += TapGestureRecognizer_Tapped_1;
+            mapNavigationTap.Tapped += MapNavigationImage_Tapped;
             var mapNavigationImage = new Image
             {
                 Margin = new Thickness(10, 0, 10, 0),
@@ -391,7 +391,7 @@ namespace Scooter.SharedLib.Views.Pages
             };
 
             var swipeDown = new SwipeGestureRecognizer { Direction = SwipeDirection.Down };
-            swipeDown.Swiped += SwipeGestureRecognizer_Swiped;
+            swipeDown.Swiped += VehicleInfoWindow_Swiped;
 
             VehicleInfoWindow = new StackLayout
             {

@@ -53,8 +53,8 @@ namespace Scooter.SharedLib.Views.Pages
 
                 var deviceStyleSelect = CreateSvgStyleSelect(1);
 
-                Dictionary<int, SymbolStyle> keyValuePairs = new Dictionary<int, SymbolStyle>();
-                Dictionary<int, SymbolStyle> keyValuePairsSelect = new Dictionary<int, SymbolStyle>();
+                Dictionary<int, SymbolStyle> styles = new Dictionary<int, SymbolStyle>();
+                Dictionary<int, SymbolStyle> selectedStyles = new Dictionary<int, SymbolStyle>();
 
                 foreach (var device in devices.Devices)
                 {
@@ -68,18 +68,18 @@ namespace Scooter.SharedLib.Views.Pages
                         key = device.DeviceTypeId.Value;
 
 
-                    if (!keyValuePairs.ContainsKey(key))
+                    if (!styles.ContainsKey(key))
                     {
-                        keyValuePairs.Add(key, CreateSvgStyle(key));
+                        styles.Add(key, CreateSvgStyle(key));
                     }
 
-                    if (!keyValuePairsSelect.ContainsKey(key))
+                    if (!selectedStyles.ContainsKey(key))
                     {
-                        keyValuePairsSelect.Add(key, CreateSvgStyleSelect(key));
+                        selectedStyles.Add(key, CreateSvgStyleSelect(key));
                     }
 
-                    feature.StylesNormal.Add(keyValuePairs[key]);
-                    feature.StylesSelected.Add(keyValuePairsSelect[key]);
+                    feature.StylesNormal.Add(styles[key]);
+                    feature.StylesSelected.Add(selectedStyles[key]);
 
                     featuresPosition.Add(feature);
 
@@ -156,7 +156,7 @@ namespace Scooter.SharedLib.Views.Pages
 
         private MemoryLayer _layerActualUsing { get; set; }
 
-        private async void MainStackShow()
+        private async void ShowVehicleInfoWindow()
         {
             if (VehicleInfoWindow != null && !VehicleInfoWindow.IsVisible)
             {
@@ -165,7 +165,7 @@ namespace Scooter.SharedLib.Views.Pages
             }
         }
 
-        private async void MainStackHide()
+        private async void HideVehicleInfoWindow()
         {
             if (VehicleInfoWindow != null && VehicleInfoWindow.IsVisible)
             {
@@ -222,7 +222,7 @@ namespace Scooter.SharedLib.Views.Pages
 
                 if (SelectedDeviceDto == null && SelectedDeviceUsingDto == null)
                 {
-                    MainStackHide();
+                    HideVehicleInfoWindow();
                 }
 
                 if (_layerActualUsing == null)
@@ -463,12 +463,12 @@ namespace Scooter.SharedLib.Views.Pages
         {
         }
 
-        private void SwipeGestureRecognizer_Swiped(object sender, SwipedEventArgs e)
+        private void VehicleInfoWindow_Swiped(object sender, SwipedEventArgs e)
         {
-            MainStackHide();
+            HideVehicleInfoWindow();
         }
 
-        private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        private void QrImage_Tapped(object sender, EventArgs e)
         {
             var scanPage = new ZXingScannerPage();
             bool isOn = false;
@@ -512,18 +512,16 @@ namespace Scooter.SharedLib.Views.Pages
                         number = number.Substring(pos);
                     }
 
-                    GetDeviceIdByNumberResponse get;
+                    GetDeviceIdByNumberResponse response;
                     try
                     {
-                        get = await MainRoot.MainRootInstance.ScooterClient.GetDeviceIdByNumber(MainRoot.MainRootInstance.CurrentUser, number);
+                        response = await MainRoot.MainRootInstance.ScooterClient.GetDeviceIdByNumber(MainRoot.MainRootInstance.CurrentUser, number);
                     }
                     catch (Exception)
                     {
                         await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new Views.Popups.AlertPopupPage(new Model.Popups.PopupModel(Scooter.SharedLib.Resources.AppResourceShared.MapPage_TryAgaintInAMinute)));
                         return;
                     }
-
-                    var response = get;
 
                     if (await MainRoot.MainRootInstance.CheckResponse(response?.ErrorInfo))
                     {
@@ -556,7 +554,7 @@ namespace Scooter.SharedLib.Views.Pages
             Navigation.PushAsync(scanPage);
         }
 
-        private void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
+        private void MapNavigationImage_Tapped(object sender, EventArgs e)
         {
             var loc = "";
             if (this.SelectedDeviceDto is object)

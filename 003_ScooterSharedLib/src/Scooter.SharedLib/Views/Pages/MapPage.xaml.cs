@@ -188,11 +188,11 @@ namespace Scooter.SharedLib.Views.Pages
                     {
                         SelectedDeviceDto = deviceClusterFeature.DeviceDto;
                         SelectedDeviceUsingDto = null;
-                        MainStackShow();
+                        ShowVehicleInfoWindow();
 
                         if (deviceClusterFeature.DeviceDto != null)
                         {
-                            MainStackShow();
+                            ShowVehicleInfoWindow();
                             if (deviceClusterFeature.DeviceDto.DeviceTypeId.HasValue)
                             {
                                 if (deviceClusterFeature.DeviceDto.DeviceTypeId == 1 || deviceClusterFeature.DeviceDto.DeviceTypeId == 2)
@@ -280,7 +280,7 @@ namespace Scooter.SharedLib.Views.Pages
                         {
                             this.SelectedDeviceUsingDto = deviceClusterFeature.DeviceUsingDto;
                             this.SelectedDeviceDto = null;
-                            MainStackShow();
+                            ShowVehicleInfoWindow();
 
                             if (deviceClusterFeature.DeviceUsingDto.DeviceTypeId.HasValue)
                             {
@@ -318,7 +318,7 @@ namespace Scooter.SharedLib.Views.Pages
                     }
                     else
                     {
-                        MainStackHide();
+                        HideVehicleInfoWindow();
                     }
 
                 });
@@ -360,7 +360,7 @@ namespace Scooter.SharedLib.Views.Pages
                 this.NavigateToDeviceId = -1;
                 this.NewCurrentPosition(position);
             }
-            var position2 = Geolocation.GetLocationAsync();
+            _ = Geolocation.GetLocationAsync();
 
         }
 
@@ -436,10 +436,7 @@ namespace Scooter.SharedLib.Views.Pages
         {
             Mapsui.Styles.Brush brush = BackGroundColorHtml == null ? FillDef : new Mapsui.Styles.Brush(HtmlConvertToColor(BackGroundColorHtml, BackGroundTransparent));
             Mapsui.Styles.Pen outline = BorderColorHtml == null ? OutlineDef : new Mapsui.Styles.Pen(HtmlConvertToColor(BorderColorHtml, BorderTransparent), BorderWidth);
-            SymbolStyle style = new SymbolStyle { SymbolScale = this.SymbolScale, Fill = brush, Outline = outline, Opacity = (float)Math.Round(255 * BackGroundTransparent, MidpointRounding.AwayFromZero) };
-
-
-            return style;
+            return new SymbolStyle { SymbolScale = this.SymbolScale, Fill = brush, Outline = outline, Opacity = (float)Math.Round(255 * BackGroundTransparent, MidpointRounding.AwayFromZero) };
         }
 
         async Task AddLayerAreas(Mapsui.Map map)

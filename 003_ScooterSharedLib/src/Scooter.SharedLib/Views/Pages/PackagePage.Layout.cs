@@ -55,7 +55,7 @@ namespace Scooter.SharedLib.Views.Pages
                 VerticalOptions = LayoutOptions.End
             };
             TapGestureRecognizer closeTap = new TapGestureRecognizer();
-            closeTap.Tapped += TapGestureRecognizer_Tapped_1;
+            closeTap.Tapped += CloseImage_Tapped;
             closeImage.GestureRecognizers.Add(closeTap);
             header.Children.Add(closeImage);
             details.Children.Add(header);
@@ -169,7 +169,7 @@ namespace Scooter.SharedLib.Views.Pages
                 HorizontalOptions = LayoutOptions.CenterAndExpand
             };
             TapGestureRecognizer availableTap = new TapGestureRecognizer();
-            availableTap.Tapped += TapGestureRecognizer_Tapped;
+            availableTap.Tapped += AvailableLabel_Tapped;
             availableLabel.GestureRecognizers.Add(availableTap);
             pageLayout.Children.Add(availableLabel);
 

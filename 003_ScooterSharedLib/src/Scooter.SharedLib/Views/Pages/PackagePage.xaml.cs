@@ -12,7 +12,7 @@ namespace Scooter.SharedLib.Views.Pages
 	public partial class PackagePage : ContentPage
 	{
         PackagePageViewModel _viewModel;
-        private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        private async void AvailableLabel_Tapped(object sender, EventArgs e)
         {
             var lbl = sender as Label;
             await lbl.RotateYTo(360, 2000);
@@ -43,11 +43,11 @@ namespace Scooter.SharedLib.Views.Pages
             base.OnAppearing();
             ActualPackageFrame.IsVisible = true;
             ActualPackageFrame.ScaleTo(1, 500);
-            _viewModel.ExecuteLoadItemsCommand();
+            _viewModel.LoadItems();
             _viewModel.LoadCurrentSubscription(ActualPackageFrame);
         }
 
-        private void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
+        private void CloseImage_Tapped(object sender, EventArgs e)
         {
             HideActualPackage();
         }
